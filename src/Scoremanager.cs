@@ -2,9 +2,7 @@ using Firebase;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using TMPro;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 

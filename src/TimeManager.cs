@@ -20,7 +20,7 @@ public class TimeManager : MonoBehaviour
     int Seconds;
     int Oyunicisure;
     int Oyundisisure;
-    string _url = "http://time.example/Gettime.php";
+    public string _url = "http://time.example/Gettime.php";
     public Text internetvarmi;
 
     public Button StartButton;

@@ -1,0 +1,345 @@
+// Stand-in for the Firebase SDK: app set-up, e-mail accounts (Auth) and the realtime database,
+// all held in memory for the process; nothing goes over the network.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Firebase
+{
+    public enum DependencyStatus
+    {
+        Available
+    }
+
+    public class FirebaseException : Exception
+    {
+        public FirebaseException(string message) : base(message)
+        {
+        }
+    }
+
+    public class AppOptions
+    {
+        public string DatabaseUrl { get; set; }
+    }
+
+    public class FirebaseApp
+    {
+        public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
+
+        public AppOptions Options { get; } = new AppOptions();
+
+        // The URL last given to FirebaseEditorExtensions.SetEditorDatabaseUrl.
+        public string EditorDatabaseUrl { get; internal set; }
+
+        public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
+        {
+            return Task.FromResult(DependencyStatus.Available);
+        }
+
+        // Clears the accounts, the signed-in user, the StateChanged subscribers, the database and
+        // the recorded URLs, so a test host can start each test afresh.
+        public static void Reset()
+        {
+            DefaultInstance.Options.DatabaseUrl = null;
+            DefaultInstance.EditorDatabaseUrl = null;
+            Auth.FirebaseAuth.DefaultInstance.Clear();
+            Database.FirebaseDatabase.DefaultInstance.Clear();
+        }
+    }
+}
+
+namespace Firebase.Unity.Editor
+{
+    public static class FirebaseEditorExtensions
+    {
+        public static void SetEditorDatabaseUrl(FirebaseApp app, string url)
+        {
+            app.EditorDatabaseUrl = url;
+        }
+
+        public static void SetEditorDatabaseUrl(FirebaseApp app, Uri url)
+        {
+            app.EditorDatabaseUrl = url == null ? null : url.ToString();
+        }
+    }
+}
+
+namespace Firebase.Auth
+{
+    public class FirebaseUser
+    {
+        internal FirebaseUser(string userId, string email)
+        {
+            UserId = userId;
+            Email = email;
+        }
+
+        public string UserId { get; }
+
+        public string Email { get; }
+    }
+
+    public class FirebaseAuth
+    {
+        private sealed class Account
+        {
+            public string Password;
+            public FirebaseUser User;
+        }
+
+        private readonly object gate = new object();
+        private readonly Dictionary<string, Account> accounts =
+            new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
+        private FirebaseUser currentUser;
+
+        public static FirebaseAuth DefaultInstance { get; } = new FirebaseAuth();
+
+        public event EventHandler StateChanged;
+
+        public FirebaseUser CurrentUser
+        {
+            get
+            {
+                lock (gate)
+                {
+                    return currentUser;
+                }
+            }
+        }
+
+        public Task<FirebaseUser> CreateUserWithEmailAndPasswordAsync(string email, string password)
+        {
+            email = email ?? "";
+            password = password ?? "";
+            FirebaseUser user;
+            lock (gate)
+            {
+                if (accounts.ContainsKey(email))
+                {
+                    return Fail("The email address is already in use by another account.");
+                }
+                if (password.Length < 6)
+                {
+                    return Fail("The given password is invalid. Password should be at least 6 characters.");
+                }
+                user = new FirebaseUser(Guid.NewGuid().ToString("N"), email);
+                accounts[email] = new Account { Password = password, User = user };
+            }
+            SignIn(user);
+            return Task.FromResult(user);
+        }
+
+        public Task<FirebaseUser> SignInWithEmailAndPasswordAsync(string email, string password)
+        {
+            email = email ?? "";
+            password = password ?? "";
+            Account account;
+            lock (gate)
+            {
+                if (!accounts.TryGetValue(email, out account))
+                {
+                    return Fail("There is no user record corresponding to this identifier. The user may have been deleted.");
+                }
+                if (account.Password != password)
+                {
+                    return Fail("The password is invalid or the user does not have a password.");
+                }
+            }
+            SignIn(account.User);
+            return Task.FromResult(account.User);
+        }
+
+        internal void Clear()
+        {
+            lock (gate)
+            {
+                accounts.Clear();
+                currentUser = null;
+                StateChanged = null;
+            }
+        }
+
+        // Makes the user current and raises StateChanged, on the caller's thread, if that changes
+        // the user.
+        private void SignIn(FirebaseUser user)
+        {
+            EventHandler handler;
+            lock (gate)
+            {
+                if (currentUser == user)
+                {
+                    return;
+                }
+                currentUser = user;
+                handler = StateChanged;
+            }
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        private static Task<FirebaseUser> Fail(string message)
+        {
+            var source = new TaskCompletionSource<FirebaseUser>();
+            source.SetException(new FirebaseException(message));
+            return source.Task;
+        }
+    }
+}
+
+namespace Firebase.Database
+{
+    public class FirebaseDatabase
+    {
+        // The whole tree: a node is a Dictionary<string, object> of children, a leaf is the value set.
+        private readonly object gate = new object();
+        private Dictionary<string, object> root = new Dictionary<string, object>();
+
+        public static FirebaseDatabase DefaultInstance { get; } = new FirebaseDatabase();
+
+        public DatabaseReference RootReference
+        {
+            get { return new DatabaseReference(this, new string[0]); }
+        }
+
+        internal void Clear()
+        {
+            lock (gate)
+            {
+                root = new Dictionary<string, object>();
+            }
+        }
+
+        internal void Set(string[] path, object value)
+        {
+            lock (gate)
+            {
+                if (path.Length == 0)
+                {
+                    root = Copy(value) as Dictionary<string, object> ?? new Dictionary<string, object>();
+                    return;
+                }
+                Dictionary<string, object> node = root;
+                for (int i = 0; i < path.Length - 1; i++)
+                {
+                    object child;
+                    var next = node.TryGetValue(path[i], out child) ? child as Dictionary<string, object> : null;
+                    if (next == null)
+                    {
+                        next = new Dictionary<string, object>();
+                        node[path[i]] = next;
+                    }
+                    node = next;
+                }
+                string key = path[path.Length - 1];
+                if (value == null)
+                {
+                    node.Remove(key);
+                }
+                else
+                {
+                    node[key] = Copy(value);
+                }
+            }
+        }
+
+        // Returns a copy of what is at the path (null when nothing is there).
+        internal object Get(string[] path)
+        {
+            lock (gate)
+            {
+                object current = root;
+                foreach (string key in path)
+                {
+                    var node = current as Dictionary<string, object>;
+                    if (node == null || !node.TryGetValue(key, out current))
+                    {
+                        return null;
+                    }
+                }
+                return Copy(current);
+            }
+        }
+
+        private static object Copy(object value)
+        {
+            var node = value as Dictionary<string, object>;
+            if (node == null)
+            {
+                return value;
+            }
+            var copy = new Dictionary<string, object>();
+            foreach (KeyValuePair<string, object> pair in node)
+            {
+                copy[pair.Key] = Copy(pair.Value);
+            }
+            return copy;
+        }
+    }
+
+    public class DatabaseReference
+    {
+        private readonly FirebaseDatabase database;
+        private readonly string[] path;
+
+        internal DatabaseReference(FirebaseDatabase database, string[] path)
+        {
+            this.database = database;
+            this.path = path;
+        }
+
+        public DatabaseReference Child(string pathString)
+        {
+            var longer = new List<string>(path);
+            longer.AddRange(pathString.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
+            return new DatabaseReference(database, longer.ToArray());
+        }
+
+        public Task SetValueAsync(object value)
+        {
+            database.Set(path, value);
+            return Task.CompletedTask;
+        }
+
+        public Task<DataSnapshot> GetValueAsync()
+        {
+            return Task.FromResult(new DataSnapshot(database.Get(path)));
+        }
+    }
+
+    public class DataSnapshot
+    {
+        internal DataSnapshot(object value)
+        {
+            Value = value;
+        }
+
+        // A leaf's value, a Dictionary<string, object> for a node with children, null when missing.
+        public object Value { get; }
+
+        public long ChildrenCount
+        {
+            get
+            {
+                var node = Value as Dictionary<string, object>;
+                return node == null ? 0 : node.Count;
+            }
+        }
+
+        public DataSnapshot Child(string path)
+        {
+            object current = Value;
+            foreach (string key in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var node = current as Dictionary<string, object>;
+                if (node == null || !node.TryGetValue(key, out current))
+                {
+                    return new DataSnapshot(null);
+                }
+            }
+            return new DataSnapshot(current);
+        }
+    }
+}
