@@ -12,7 +12,7 @@ public class StartUpManager : MonoBehaviour
     /// </summary>
     IEnumerator Start()
     {
-        LocalizationManager.instance.LoadLocalizedText("LocalizedText_EN.json");
+        LocalizationManager.instance.LoadLocalizedText("localizedText_EN.json");
         while (!LocalizationManager.instance.GetIsReady())
             //Wait until load got all the datas
             yield return null;

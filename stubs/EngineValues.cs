@@ -223,7 +223,9 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            Host.Write("Exception: " + exception);
+            // The game's frames only, as Unity's console shows them.
+            string[] frames = (exception.StackTrace ?? "").Split('\n');
+            Host.Write(exception.GetType().Name + ": " + exception.Message + "\n" + string.Join("\n", frames.Where(f => !f.Contains("System.Reflection") && !f.Contains("InvokeStub_"))));
         }
     }
 

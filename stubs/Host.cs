@@ -95,6 +95,29 @@ namespace StandIns
             return null;
         }
 
+        public static string Slide(string name, float value)
+        {
+            GameObject go = GameObject.Find(name);
+            Slider slider = go == null ? null : go.GetComponent<Slider>();
+            if (slider == null) return "no active slider named " + name;
+            if (!slider.interactable) return name + " is not interactable";
+            try
+            {
+                slider.value = value;
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+            return null;
+        }
+
+        // The live objects of the loaded scenes, in creation order.
+        public static IEnumerable<GameObject> Objects
+        {
+            get { return World.objects.Where(go => !go.destroyed && !go.IsAssetTree).ToArray(); }
+        }
+
         public static string Type(string name, string text)
         {
             GameObject go = GameObject.Find(name);

@@ -1,0 +1,149 @@
+// The start: the stand-in Unity player. It builds the login scene (build index 0) and the game
+// scene (build index 1) in code, starts the time server stand-in on loopback, and reads typed
+// commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, show, quit.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using StandIns;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class Player
+    {
+        // Registers the two scenes and the resources, as the player's build settings would.
+        public static void Setup(string dataPath, string timeUrl)
+        {
+            Host.Reset();
+            Host.DataPath = dataPath;
+            Host.StreamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+            LoginScene.TimeUrl = timeUrl;
+            Host.Scene(0, LoginScene.Create);
+            Host.Scene(1, GameScene.Create);
+            GameResources.Register();
+        }
+
+        public static int Main(string[] args)
+        {
+            string dataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "data");
+            Directory.CreateDirectory(dataPath);
+            using (TimeServer server = new TimeServer())
+            {
+                Setup(dataPath, server.Url);
+                Host.LoadScene(0);
+                Host.Wait(1f);
+                Report(new Snapshot(), Snapshot.Empty);
+                string line;
+                while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+                {
+                    Snapshot before = new Snapshot();
+                    string answer = Run(line.Trim());
+                    if (answer != null) Console.WriteLine(answer);
+                    Report(new Snapshot(), before);
+                }
+                if (!Host.QuitRequested) Host.Quit();
+                foreach (string l in Host.TakeLog())
+                {
+                    Console.WriteLine("log: " + l);
+                }
+            }
+            return 0;
+        }
+
+        public static string Run(string command)
+        {
+            string[] parts = command.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return null;
+            switch (parts[0])
+            {
+                case "type":
+                    return parts.Length < 2 ? "type NAME TEXT" : Host.Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                case "click":
+                    return parts.Length < 2 ? "click NAME" : Host.Click(parts[1]);
+                case "set":
+                    return parts.Length < 3 || !float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? "set NAME VALUE" : Host.Slide(parts[1], v);
+                case "wait":
+                    if (parts.Length < 2 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) return "wait SECONDS";
+                    Host.Wait(s);
+                    return null;
+                case "show":
+                    return new Snapshot().Show();
+                case "quit":
+                    Host.Quit();
+                    return null;
+                default:
+                    return "commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, show, quit";
+            }
+        }
+
+        // The log lines, then what changed on screen.
+        private static void Report(Snapshot now, Snapshot before)
+        {
+            System.Threading.Thread.Sleep(20);
+            foreach (string l in Host.TakeLog())
+            {
+                Console.WriteLine("log: " + l);
+            }
+            foreach (string path in before.Active.Where(p => !now.Active.Contains(p) && !before.Active.Contains(Parent(p))))
+            {
+                Console.WriteLine("- " + path);
+            }
+            foreach (string path in now.Active.Where(p => !before.Active.Contains(p) && (!now.Active.Contains(Parent(p)) || before.Active.Contains(Parent(p)))))
+            {
+                Console.WriteLine("+ " + path);
+            }
+            foreach (KeyValuePair<string, string> t in now.Texts)
+            {
+                if (!before.Texts.TryGetValue(t.Key, out string old) ? t.Value != "" : old != t.Value)
+                {
+                    Console.WriteLine("  " + t.Key + ": " + t.Value);
+                }
+            }
+        }
+
+        private static string Parent(string path)
+        {
+            int i = path.LastIndexOf('/');
+            return i < 0 ? "" : path.Substring(0, i);
+        }
+
+        private class Snapshot
+        {
+            public static readonly Snapshot Empty = new Snapshot(false);
+            public readonly HashSet<string> Active = new HashSet<string>();
+            public readonly Dictionary<string, string> Texts = new Dictionary<string, string>();
+            private readonly List<string> buttons = new List<string>();
+
+            private Snapshot(bool take)
+            {
+            }
+
+            public Snapshot()
+            {
+                foreach (GameObject go in Host.Objects)
+                {
+                    if (!go.activeInHierarchy) continue;
+                    string path = Path(go.transform);
+                    Active.Add(path);
+                    Text text = go.GetComponent<Text>();
+                    if (text != null && text.enabled) Texts[path] = text.text;
+                    Button b = go.GetComponent<Button>();
+                    if (b != null && b.enabled && b.interactable) buttons.Add(path);
+                }
+            }
+
+            public string Show()
+            {
+                return "buttons: " + string.Join(", ", buttons) + "\n" + string.Join("\n", Texts.Where(t => t.Value != "").Select(t => "  " + t.Key + ": " + t.Value));
+            }
+
+            private static string Path(Transform t)
+            {
+                return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;
+            }
+        }
+    }
+}
