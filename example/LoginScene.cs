@@ -59,7 +59,7 @@ namespace Example
             volume.onValueChanged.AddListener(menus.SetVolume);
             menus.Soundslider = volume;
             Txt("BackLabel", Btn("BackButton", options.transform, () => menus.Backtomainmenu(options)).transform, "back");
-            Btn("SoundButton", options.transform, () => menus.Panelackapa(soundMenu));
+            Btn("SoundButton", options.transform, () => soundMenu.SetActive(true));
             Slider first = Sld("SoundSlider", soundMenu.transform, -80f, 0f);
             first.onValueChanged.AddListener(sound.SetVolume);
             sound.Firstslider = first;

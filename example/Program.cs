@@ -17,7 +17,6 @@ namespace Example
         // Registers the two scenes and the resources, as the player's build settings would.
         public static void Setup(string dataPath, string timeUrl)
         {
-            Host.Reset();
             Host.DataPath = dataPath;
             Host.StreamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
             LoginScene.TimeUrl = timeUrl;
@@ -32,6 +31,7 @@ namespace Example
             Directory.CreateDirectory(dataPath);
             using (TimeServer server = new TimeServer())
             {
+                Host.Reset();
                 Setup(dataPath, server.Url);
                 Host.LoadScene(0);
                 Host.Wait(1f);

@@ -155,16 +155,26 @@ namespace UnityEngine
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private volatile bool done;
+        private Task download;
 
         public string text { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get { return done; } }
+
+        // The player's frames run faster than the clock, so a download is awaited when asked.
+        public bool isDone
+        {
+            get
+            {
+                download?.Wait(TimeSpan.FromSeconds(6));
+                return done;
+            }
+        }
 
         public WWW(string url)
         {
             if (url.StartsWith("http://") || url.StartsWith("https://"))
             {
-                Task.Run(async () =>
+                download = Task.Run(async () =>
                 {
                     try
                     {

@@ -46,6 +46,12 @@ namespace Firebase
             Auth.FirebaseAuth.DefaultInstance.Clear();
             Database.FirebaseDatabase.DefaultInstance.Clear();
         }
+
+        // A new start of the app: the accounts and the database stay, nobody is signed in.
+        public static void Restart()
+        {
+            Auth.FirebaseAuth.DefaultInstance.Restart();
+        }
     }
 }
 
@@ -155,6 +161,15 @@ namespace Firebase.Auth
             lock (gate)
             {
                 accounts.Clear();
+                Restart();
+            }
+        }
+
+        // A new start of the app: nobody is signed in, the accounts stay.
+        internal void Restart()
+        {
+            lock (gate)
+            {
                 currentUser = null;
                 StateChanged = null;
             }

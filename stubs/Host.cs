@@ -73,6 +73,7 @@ namespace StandIns
             {
                 World.Step(FrameTime);
             }
+            Thread.Sleep(30);
         }
 
         public static string Click(string name)
@@ -161,9 +162,9 @@ namespace StandIns
             }
         }
 
-        // Everything back to a new player: objects, scenes, resources, the clock, the game's own
-        // static fields, and the service stand-ins.
-        public static void Reset()
+        // Everything back to a new start of the player: objects, scenes, resources, the clock and
+        // the game's own static fields; with services, the Firebase and store stand-ins too.
+        public static void Reset(bool services = true)
         {
             if (initialStatics == null) initialStatics = GameStatics().ToDictionary(f => f, f => f.GetValue(null));
             foreach (GameObject go in World.objects.ToArray())
@@ -182,6 +183,8 @@ namespace StandIns
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             QuitRequested = false;
             TakeLog();
+            Firebase.FirebaseApp.Restart();
+            if (!services) return;
             Firebase.FirebaseApp.Reset();
             UnityEngine.Purchasing.StandInStore.Reset();
         }
