@@ -29,7 +29,6 @@ namespace Example
 
             // Gamemanager first: its Start (Load) runs before the components whose fields it sets.
             Gm = Add<Gamemanager>("Gamemanager");
-            Gm.myuyegiris = Object.FindObjectOfType<uyegiris>();
 
             // The road: the car spawn, the stops Duraklar[1..8] and the exit; the parts place them.
             Transform road = Obj("Road", CanvasGame).transform;
@@ -40,7 +39,7 @@ namespace Example
             }
             Exit = Obj("Exit", road, 1000f, 0f);
 
-            // The buildings' own objects; the stations' slot holders start before Scoremanager.
+            // The buildings' own objects; the gas station's slot holder starts before Scoremanager.
             Transform buildings = Obj("Buildings", CanvasGame).transform;
             CarWash = Obj("CarWash", buildings);
             GasStation = Obj("GasStation", buildings);
@@ -48,9 +47,10 @@ namespace Example
             GasStation.AddComponent<istasyonslots>();
             HotelBuilding = Obj("Hotel", buildings);
             HotelBuilding.AddComponent<Bina>().Binaname = "Hotel";
-            HotelBuilding.AddComponent<istasyonslots>();
 
             Sm = Add<Scoremanager>("Scoremanager");
+            // The hotel's rooms open by the level that Scoremanager's Start reads from the cloud.
+            HotelBuilding.AddComponent<istasyonslots>();
             Transform hud = Obj("Hud", CanvasMenus).transform;
             Sm.canvas = CanvasMenus.gameObject;
             Sm.istasyon = GasStation;
@@ -81,7 +81,7 @@ namespace Example
 
             Mm = Add<Menumanager>("Menu_Menager");
             Mm.canvasmenus = CanvasMenus.GetComponent<Canvas>();
-            Mm.myuyegiris = Gm.myuyegiris;
+            Mm.myuyegiris = Object.FindObjectOfType<uyegiris>();
             Mm.menuler = new GameObject[12];
             Mm.EnergyMenu = Panel("EnergyMenu", CanvasMenus);
             Mm.yikamaMenu = Panel("WashMenu", CanvasMenus);

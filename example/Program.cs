@@ -29,8 +29,14 @@ namespace Example
         {
             string dataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "data");
             Directory.CreateDirectory(dataPath);
+            // The frames run ahead of the clock; the time server is kept as far ahead across runs,
+            // so the time away between two runs is the real time between them.
+            string clockFile = Path.Combine(dataPath, "clockahead.txt");
+            double ahead = File.Exists(clockFile) ? double.Parse(File.ReadAllText(clockFile), CultureInfo.InvariantCulture) : 0.0;
+            DateTime started = DateTime.Now;
             using (TimeServer server = new TimeServer())
             {
+                server.Clock = () => DateTime.Now.AddSeconds(ahead);
                 Host.Reset();
                 Setup(dataPath, server.Url);
                 Host.LoadScene(0);
@@ -42,9 +48,12 @@ namespace Example
                     Snapshot before = new Snapshot();
                     string answer = Run(line.Trim());
                     if (answer != null) Console.WriteLine(answer);
+                    System.Threading.Thread.Sleep(30);
                     Report(new Snapshot(), before);
                 }
                 if (!Host.QuitRequested) Host.Quit();
+                ahead += Time.unscaledTime - (DateTime.Now - started).TotalSeconds;
+                File.WriteAllText(clockFile, Math.Max(0.0, ahead).ToString(CultureInfo.InvariantCulture));
                 foreach (string l in Host.TakeLog())
                 {
                     Console.WriteLine("log: " + l);
@@ -82,12 +91,11 @@ namespace Example
         // The log lines, then what changed on screen.
         private static void Report(Snapshot now, Snapshot before)
         {
-            System.Threading.Thread.Sleep(20);
             foreach (string l in Host.TakeLog())
             {
                 Console.WriteLine("log: " + l);
             }
-            foreach (string path in before.Active.Where(p => !now.Active.Contains(p) && !before.Active.Contains(Parent(p))))
+            foreach (string path in before.Active.Where(p => !now.Active.Contains(p) && (now.Active.Contains(Parent(p)) || !before.Active.Contains(Parent(p)))))
             {
                 Console.WriteLine("- " + path);
             }
@@ -140,9 +148,19 @@ namespace Example
                 return "buttons: " + string.Join(", ", buttons) + "\n" + string.Join("\n", Texts.Where(t => t.Value != "").Select(t => "  " + t.Key + ": " + t.Value));
             }
 
+            // Same-named siblings, such as the cars, are told apart by their order: Car(Clone)[2].
             private static string Path(Transform t)
             {
-                return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;
+                string name = t.gameObject.name;
+                if (t.parent == null) return name;
+                int same = 0, index = 0;
+                for (int i = 0; i < t.parent.childCount; i++)
+                {
+                    Transform sibling = t.parent.GetChild(i);
+                    if (sibling == t) index = same;
+                    if (sibling.gameObject.name == name) same++;
+                }
+                return Path(t.parent) + "/" + name + (same > 1 ? "[" + index + "]" : "");
             }
         }
     }

@@ -78,6 +78,7 @@ namespace StandIns
 
         public static string Click(string name)
         {
+            World.RunStarts();
             GameObject go = GameObject.Find(name);
             if (go == null) return "no active object named " + name;
             Button button = go.GetComponent<Button>();
@@ -98,6 +99,7 @@ namespace StandIns
 
         public static string Slide(string name, float value)
         {
+            World.RunStarts();
             GameObject go = GameObject.Find(name);
             Slider slider = go == null ? null : go.GetComponent<Slider>();
             if (slider == null) return "no active slider named " + name;

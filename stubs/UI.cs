@@ -10,9 +10,24 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // Listeners added while a scene is built are the inspector's (persistent): clones copy them,
+    // RemoveListener and RemoveAllListeners leave them. Those added at run time are not copied.
     public abstract class UnityEventBase
     {
+        internal readonly List<Delegate> persistent = new List<Delegate>();
         internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        internal void Add(Delegate call)
+        {
+            (World.building ? persistent : listeners).Add(call);
+        }
+
+        internal Delegate[] Calls()
+        {
+            List<Delegate> all = new List<Delegate>(persistent);
+            all.AddRange(listeners);
+            return all.ToArray();
+        }
 
         public void RemoveAllListeners()
         {
@@ -24,7 +39,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call)
         {
-            listeners.Add(call);
+            Add(call);
         }
 
         public void RemoveListener(UnityAction call)
@@ -34,7 +49,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (Delegate d in listeners.ToArray())
+            foreach (Delegate d in Calls())
             {
                 ((UnityAction)d)();
             }
@@ -45,7 +60,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call)
         {
-            listeners.Add(call);
+            Add(call);
         }
 
         public void RemoveListener(UnityAction<T0> call)
@@ -55,7 +70,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (Delegate d in listeners.ToArray())
+            foreach (Delegate d in Calls())
             {
                 ((UnityAction<T0>)d)(arg0);
             }
