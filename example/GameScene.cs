@@ -108,7 +108,9 @@ namespace Example
             // The parts, in the order their scripts need.
             Traffic();
             Stations();
+            Plots();
             Economy();
+            Extras();
         }
     }
 
