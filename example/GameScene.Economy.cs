@@ -28,7 +28,7 @@ namespace Example
             // The sprites of the buildings that a plot can get (EklenenBina by Binaname).
             Binaresimleri pictures = Add<Binaresimleri>("BuildingPictures");
             pictures.binaresimleri = new List<Binaresimleri.Resimler>();
-            foreach (string building in new[] { "Stadium", "Lab" })
+            foreach (string building in new[] { "Stadium", "Lab", "ConcreteFAB", "PetrolFAB", "MedYerlesim", "Carfix" })
             {
                 pictures.binaresimleri.Add(new Binaresimleri.Resimler
                 {
@@ -314,6 +314,12 @@ namespace Example
             Btn("EnergyMenuCloseButton", energyMenu.transform, () => Mm.Menukapat(energyMenu));
             Btn("EnergyPlusButton", hud, Mm.EnergyYok);
 
+            // silsonra's two buttons: write money, diamonds and level to the database now, and
+            // read them back into onlyONE.
+            silsonra cloud = Add<silsonra>("CloudSave");
+            Btn("CloudSaveButton", hud, cloud.loadfirebsedaata);
+            Btn("CloudLoadButton", hud, cloud.LoadtoUnityy);
+
             // Yes and no clear the yes button's listener that an amount added.
             Buymenusure sure = toEnergy.AddComponent<Buymenusure>();
             sure.myscoremanager = Sm;
@@ -348,11 +354,12 @@ namespace Example
             tutorial.RecycBtn = recycle.mENUACANbTN;
             tutorial.Recyclemenubtn = recycle.Menusu.transform.Find("RecycleCloseButton").GetComponent<Button>();
 
-            // The wash's buttons (the entrance, the wash menu's yes, waiting slot 2) are taken
-            // from the car wash part when it has made them; the rest are placeholders here.
+            // The home's buttons (its own, its repair button) and the wash's (the entrance, the
+            // wash menu's yes, waiting slot 2) are taken from the parts that made them, else
+            // placeholders here.
             Transform targets = Obj("TutorialTargets", CanvasGame).transform;
-            tutorial.evinkendibutonu = Btn("TutorialHomePlaceholder", targets, null, -800f, 700f);
-            tutorial.Homerepairbtn = Btn("TutorialHomeRepairPlaceholder", targets, null, -800f, 650f);
+            tutorial.evinkendibutonu = TutorialTarget(CanvasGame, "Town/Home/HomeButton", "TutorialHomePlaceholder", targets, -800f, 700f);
+            tutorial.Homerepairbtn = TutorialTarget(CanvasGame, "Town/Home/HomeRepairButton", "TutorialHomeRepairPlaceholder", targets, -800f, 650f);
             tutorial.yikamaonu = TutorialTarget(CanvasGame, "Road/WashEntrance", "TutorialWashFrontPlaceholder", targets, -300f, 300f);
             tutorial.movecartoyes = TutorialTarget(Mm.yikamaMenu.transform, "WashYesButton", "TutorialWashYesPlaceholder", targets, 0f, 0f);
             tutorial.yikamaslot2 = TutorialTarget(CarWash.transform, "WashWaitSlot2", "TutorialWashSlot2Placeholder", targets, -600f, 500f);

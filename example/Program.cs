@@ -1,6 +1,7 @@
 // The start: the stand-in Unity player. It builds the login scene (build index 0) and the game
 // scene (build index 1) in code, starts the time server stand-in on loopback, and reads typed
-// commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, show, quit.
+// commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, touch X,Y,DX,DY ..., show,
+// quit.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -83,9 +84,26 @@ namespace Example
                 case "quit":
                     Host.Quit();
                     return null;
+                case "touch":
+                    return Fingers(command.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
                 default:
-                    return "commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, show, quit";
+                    return "commands: type NAME TEXT, click NAME, set NAME VALUE, wait SECONDS, touch X,Y,DX,DY ..., show, quit";
             }
+        }
+
+        // touch X,Y,DX,DY ...: the fingers held on the screen from now on, each moving by DX,DY a
+        // frame; touch alone lifts them.
+        private static string Fingers(string[] fingers)
+        {
+            List<Touch> touches = new List<Touch>();
+            foreach (string finger in fingers)
+            {
+                float[] f = finger.Split(',').Select(p => float.TryParse(p, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
+                if (f.Length != 4 || f.Any(float.IsNaN)) return "touch X,Y,DX,DY ...";
+                touches.Add(new Touch { position = new Vector2(f[0], f[1]), deltaPosition = new Vector2(f[2], f[3]) });
+            }
+            Host.SetTouches(touches.ToArray());
+            return null;
         }
 
         // The log lines, then what changed on screen.
@@ -124,6 +142,7 @@ namespace Example
             public readonly HashSet<string> Active = new HashSet<string>();
             public readonly Dictionary<string, string> Texts = new Dictionary<string, string>();
             private readonly List<string> buttons = new List<string>();
+            private readonly List<string> media = new List<string>();
 
             private Snapshot(bool take)
             {
@@ -140,12 +159,16 @@ namespace Example
                     if (text != null && text.enabled) Texts[path] = text.text;
                     Button b = go.GetComponent<Button>();
                     if (b != null && b.enabled && b.interactable) buttons.Add(path);
+                    Canvas canvas = go.GetComponent<Canvas>();
+                    if (canvas != null) media.Add(path + " scale " + canvas.scaleFactor.ToString("0.###", CultureInfo.InvariantCulture));
+                    AudioSource source = go.GetComponent<AudioSource>();
+                    if (source != null && source.lastPlayed != null) media.Add(path + " last played " + source.lastPlayed.name);
                 }
             }
 
             public string Show()
             {
-                return "buttons: " + string.Join(", ", buttons) + "\n" + string.Join("\n", Texts.Where(t => t.Value != "").Select(t => "  " + t.Key + ": " + t.Value));
+                return "buttons: " + string.Join(", ", buttons) + "\n" + string.Join(", ", media) + "\n" + string.Join("\n", Texts.Where(t => t.Value != "").Select(t => "  " + t.Key + ": " + t.Value));
             }
 
             // Same-named siblings, such as the cars, are told apart by their order: Car(Clone)[2].

@@ -37,11 +37,13 @@ public class Arazi : MonoBehaviour
 
         if (Arazialindi)
         {
-            AraziBtn.SetActive(false);
+            // An owned plot's button opens the build menu, as after buying.
+            AraziBtn.GetComponent<Image>().sprite = Build;
+            AraziBtn.GetComponent<Button>().onClick.AddListener(PlanekleMenusu);
         }
         else
         {
-            // An unowned plot's button opens the buy menu; owned plots hide the button.
+            // An unowned plot's button opens the buy menu.
             AraziBtn.GetComponent<Button>().onClick.AddListener(AraziMenusu);
         }
 

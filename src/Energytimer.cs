@@ -93,7 +93,8 @@ public class Energytimer : MonoBehaviour
             // Upkeep runs whether or not Starttimer is set.
             Dailycoststimer = (int)gecicitime;
 
-            if (Dailycoststimer <= 0)
+            // The float is compared, so the charge comes at midnight, not up to a second early.
+            if (gecicitime <= 0)
             {
                 gunlukcikarilacaklar = 0;
                 for (int i = 0; i < binalar.Length; i++)
@@ -111,8 +112,8 @@ public class Energytimer : MonoBehaviour
                 }
                 myscoremanager.MoneyAddUpdate(-gunlukcikarilacaklar);
                 // The timer is reset to the seconds remaining until midnight, so the next charge
-                // lands at the day boundary.
-                Dailycoststimer = 86400 - TimeManager.sharedInstance.Suankizaman();
+                // lands at the day boundary; past midnight the played time runs over 86400.
+                Dailycoststimer = 86400 - TimeManager.sharedInstance.Suankizaman() % 86400;
                 gecicitime = Dailycoststimer;
             }
         

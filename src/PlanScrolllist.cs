@@ -118,8 +118,7 @@ public class PlanScrolllist : MonoBehaviour
                 }
                
             }
-
-            if (Scoremanager.Money < seciliobje.price)
+            else
             {
                 FloatingTextController.CreateNotEnoughMoney();
             }

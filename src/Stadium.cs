@@ -170,6 +170,8 @@ public class Stadium : MonoBehaviour
             Contractparasi = contractparasi;
             Contracttekrari = contracttekrari;
              kontracttimeleft = contracttimeeee;
+            Contracttime = contracttimeeee;
+            Contracttimer = contracttimeeee;
             Seyircigelen = seysayisi;
             Activitesayisi = 1;
             Instantiate(Resources.Load("Prefabs/Activitelaunched"), Menukonumu);
@@ -206,6 +208,7 @@ public class Stadium : MonoBehaviour
         Adresmi = firmalogo;
         Adismi = Adname;
         ADKalanzaman = Adzaman;
+        Reklamtimer = Adzaman;
         Reklamvar = true;
         Reklambasladidevam = true;
         ekrandakiStadyummenu.GetComponent<StadiumMenu>().Getalldatafrombuilding();

@@ -79,7 +79,7 @@ namespace StandIns
         public static string Click(string name)
         {
             World.RunStarts();
-            GameObject go = GameObject.Find(name);
+            GameObject go = GameObject.Find(name) ?? FindIndexed(name);
             if (go == null) return "no active object named " + name;
             Button button = go.GetComponent<Button>();
             if (button == null) return name + " has no Button";
@@ -95,6 +95,23 @@ namespace StandIns
             }
             World.ProcessDestroys();
             return null;
+        }
+
+        // A path as the player shows it, where same-named siblings carry their order:
+        // CanvasMenus/PlanShop/PlanList/PlanButton(Clone)[2] (from a root, counted from 0).
+        private static GameObject FindIndexed(string path)
+        {
+            Transform t = null;
+            foreach (string part in path.Split('/'))
+            {
+                int open = part.EndsWith("]") ? part.LastIndexOf('[') : -1;
+                string name = open < 0 ? part : part.Substring(0, open);
+                int index = open < 0 || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), out int i) ? 0 : i;
+                IEnumerable<Transform> level = t == null ? World.objects.Where(g => !g.destroyed && !g.IsAssetTree && g.transform.parent == null).Select(g => g.transform) : t.children;
+                t = level.Where(c => c.gameObject.name == name).ElementAtOrDefault(index);
+                if (t == null) return null;
+            }
+            return t.gameObject.activeInHierarchy ? t.gameObject : null;
         }
 
         public static string Slide(string name, float value)
@@ -193,6 +210,15 @@ namespace StandIns
 
         private static IEnumerable<FieldInfo> GameStatics()
         {
+            // The game's assembly may not be loaded yet at the first reset: load what the
+            // assemblies using the stand-ins reference, so that its statics are taken too.
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == "Stubs")).ToArray())
+            {
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                {
+                    Assembly.Load(r);
+                }
+            }
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 if (!a.GetReferencedAssemblies().Any(r => r.Name == "Stubs")) continue;

@@ -11,7 +11,8 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
 
     // Listeners added while a scene is built are the inspector's (persistent): clones copy them,
-    // RemoveListener and RemoveAllListeners leave them. Those added at run time are not copied.
+    // RemoveListener and RemoveAllListeners leave them. Those added at run time are not copied;
+    // RemoveListener drops every copy of the call, as Unity's does.
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> persistent = new List<Delegate>();
@@ -44,7 +45,7 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction call)
         {
-            listeners.Remove(call);
+            listeners.RemoveAll(d => d.Equals(call));
         }
 
         public void Invoke()
@@ -65,7 +66,7 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction<T0> call)
         {
-            listeners.Remove(call);
+            listeners.RemoveAll(d => d.Equals(call));
         }
 
         public void Invoke(T0 arg0)

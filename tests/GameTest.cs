@@ -15,7 +15,7 @@ namespace Tests
 {
     public abstract class GameTest : IDisposable
     {
-        static readonly TimeServer server = new TimeServer();
+        protected static readonly TimeServer server = new TimeServer();
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 
         protected GameTest()
@@ -62,6 +62,11 @@ namespace Tests
         protected static void Play(string email = "player@example.com")
         {
             SignUp(email);
+            // The cloud's answer comes off the main thread; a busy machine may take a moment.
+            for (int i = 0; i < 50 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
+            {
+                Host.Wait(0.1f);
+            }
             Click("PlayButton");
             Host.Wait(2f);
             Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);

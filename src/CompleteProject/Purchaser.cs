@@ -286,7 +286,7 @@ namespace CompleteProject
                 myscoremanager.MalzemeEkle(2, 10);
                 myscoremanager.MalzemeEkle(3, 10);
                 myscoremanager.MalzemeEkle(4, 10);
-                myscoremanager.MalzemeEkle(5, 10);
+                myscoremanager.MalzemeEkle(0, 10);
 
             }
             else if (String.Equals(args.purchasedProduct.definition.id, Product1000diamond, StringComparison.Ordinal))
