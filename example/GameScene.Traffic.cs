@@ -106,7 +106,7 @@ namespace Example
             Menusuztasi finish = platform.AddComponent<Menusuztasi>();
             platformButton.onClick.AddListener(finish.Addpointsandmoveto);
             finish.Menukonumu = CanvasMenus;
-            finish.Foundprefab = FoundPrefab();
+            finish.Foundprefab = FoundMaterialPrefab();
             finish.hedef = washOut.transform;
             finish.platform = platform.transform;
             finish.Aracatamayeri = cars;
@@ -177,19 +177,6 @@ namespace Example
             fields.DailyprofitTxt = Txt("WashDailyProfitText", menu.transform);
             fields.CloseBtn = Btn("CarwashMenuCloseButton", menu.transform);
             return menu;
-        }
-
-        // A found material after a wash: its picture, the amount and the take button.
-        static GameObject FoundPrefab()
-        {
-            GameObject found = Prefab("FoundMenu");
-            found.AddComponent<Image>();
-            FounMenu menu = found.AddComponent<FounMenu>();
-            menu.Matsayisitext = Txt("FoundAmountText", found.transform);
-            menu.Matresmi = Add<Image>("FoundMaterialImage", found.transform);
-            menu.Takebutton = Btn("FoundTakeButton", found.transform);
-            menu.materialresimleri = Sprites("Material", 5);
-            return found;
         }
     }
 }
