@@ -15,15 +15,8 @@ namespace Example
     {
         static void Stations()
         {
-            // A found material that a served car may leave: its picture, the amount and the take
-            // button (FounMenu adds the take listener itself).
-            GameObject found = Prefab("StationFoundMenu");
-            found.AddComponent<Image>();
-            FounMenu foundMenu = found.AddComponent<FounMenu>();
-            foundMenu.Matsayisitext = Txt("StationFoundAmountText", found.transform);
-            foundMenu.Matresmi = Add<Image>("StationFoundMaterialImage", found.transform);
-            foundMenu.Takebutton = Btn("StationFoundTakeButton", found.transform);
-            foundMenu.materialresimleri = Sprites("StationMaterial", 5);
+            // A found material that a served car may leave.
+            GameObject found = FoundMaterialPrefab();
 
             // The gas station: the building's button and values on its Bina.
             Transform gas = GasStation.transform;
