@@ -77,11 +77,7 @@ namespace Tests
             Type("Email", "player@example.com");
             Type("Password", "secret1");
             Click("SignInButton");
-            for (int i = 0; i < 50 && Host.Click("PlayButton") != null; i++)
-            {
-                Host.Wait(0.1f);
-            }
-            Host.Wait(2f);
+            ClickPlay();
             Assert.Equal("Cars come to the car wash.", TextOf("TutorialText"));
             Assert.Equal(2, Object.FindObjectOfType<tutarialmanager>().tutono);
         }

@@ -58,18 +58,26 @@ namespace Tests
             Host.Wait(0.5f);
         }
 
-        // Signs up a new player and starts the game scene.
-        protected static void Play(string email = "player@example.com")
+        // Signs up a new player whose cloud data held this money and level, and starts the game.
+        protected static void Play(string email = "player@example.com", float money = 0f, int level = 0)
         {
             SignUp(email);
-            // The cloud's answer comes off the main thread; a busy machine may take a moment.
-            for (int i = 0; i < 50 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
+            onlyONE.instance.Moneyfromfirebase = money;
+            onlyONE.instance.Levelfromfirebase = level;
+            ClickPlay();
+            Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        }
+
+        // Clicks play once the cloud's answer (off the main thread, slow on a busy machine) and the
+        // server time have unlocked it.
+        protected static void ClickPlay(float loading = 2f)
+        {
+            for (int i = 0; i < 100 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
             {
                 Host.Wait(0.1f);
             }
             Click("PlayButton");
-            Host.Wait(2f);
-            Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+            Host.Wait(loading);
         }
 
         protected static void NoExceptions()

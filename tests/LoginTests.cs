@@ -141,7 +141,7 @@ namespace Tests
         public void PlayLoadsTheGameScene()
         {
             SignUp("play@example.com");
-            Click("PlayButton");
+            ClickPlay(0f);
             Host.Step(Host.FrameTime);
             Assert.NotNull(GameObject.Find("LoadingScreen"));
             Host.Wait(2f);

@@ -12,25 +12,6 @@ namespace Tests
     {
         const string Plans = "CanvasMenus/PlanShop/PlanList/PlanButton(Clone)";
 
-        internal static void PlayWith(string email, float money, int level = 0)
-        {
-            SignUp(email);
-            onlyONE.instance.Moneyfromfirebase = money;
-            onlyONE.instance.Levelfromfirebase = level;
-            PressPlay();
-        }
-
-        // Clicks play once the sign-in and the server time have unlocked it (slow on a busy machine).
-        static void PressPlay()
-        {
-            for (int i = 0; i < 100 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
-            {
-                Host.Wait(0.1f);
-            }
-            Click("PlayButton");
-            Host.Wait(2f);
-        }
-
         static GameObject Find(string name) => GameObject.Find(name);
         static bool Active(string name) => Find(name) != null;
         static T On<T>(string name) => Find(name).GetComponent<T>();
@@ -68,7 +49,7 @@ namespace Tests
         [Fact]
         public void ThePlanShopSellsAPlanOnceIntoTheBuildMenu()
         {
-            PlayWith("plans@example.com", 3f);
+            Play("plans@example.com", 3f);
             Click("PlanShopButton");
             Host.Wait(0.1f);
             PlanButton[] rows = Object.FindObjectOfType<PlanScrolllist>().ButtonListesi.Select(b => b.GetComponent<PlanButton>()).ToArray();
@@ -96,7 +77,7 @@ namespace Tests
         [Fact]
         public void APlotIsBoughtAndAPlanBuildsOnIt()
         {
-            PlayWith("plot@example.com", 3f);
+            Play("plot@example.com", 3f);
             BuyPlan(1);
             BuyPlot(3);
             Assert.Equal("Not enough money", TextOf("CanvasMenus/Notenough(Clone)/NotenoughLabel"));
@@ -135,7 +116,7 @@ namespace Tests
         [Fact]
         public void PlotsKeepTheirStateThroughSaveAndLoad()
         {
-            PlayWith("plots@example.com", 20f);
+            Play("plots@example.com", 20f);
             BuyPlot(1);
             BuyPlot(2);
             BuyPlan(1);
@@ -151,7 +132,7 @@ namespace Tests
             Type("Email", "plots@example.com");
             Type("Password", "secret1");
             Click("SignInButton");
-            PressPlay();
+            ClickPlay();
 
             // Below level 4 the plot: owned, its button opens the build menu.
             Assert.True(On<Arazi>("Plot1").Arazialindi);
@@ -176,7 +157,7 @@ namespace Tests
         [Fact]
         public void TheHomeIsRepairedFromItsRepairButton()
         {
-            PlayWith("home@example.com", 0f);
+            Play("home@example.com", 0f);
             Click("TutorialNextButton");
             Assert.Equal("HomeButton is not interactable", Host.Click("HomeButton"));
             Assert.False(Object.FindObjectOfType<Energytimer>().Starttimer);
@@ -204,7 +185,7 @@ namespace Tests
         [Fact]
         public void ARepairNeedsAllFiveMaterialsAndTheLevelAndTakesThem()
         {
-            PlayWith("repair@example.com", 0f);
+            Play("repair@example.com", 0f);
             Scoremanager.iron = 10;
             Scoremanager.glass = 5;
             Scoremanager.wood = 6;

@@ -31,12 +31,7 @@ namespace Tests
             Type("Password", "secret1");
             Click("SignInButton");
             Host.Wait(0.5f);
-            for (int i = 0; i < 50 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
-            {
-                Host.Wait(0.1f);
-            }
-            Click("PlayButton");
-            Host.Wait(2f);
+            ClickPlay();
         }
 
         // The time server's clock stands at the given moment for the next start.

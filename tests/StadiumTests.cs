@@ -17,7 +17,7 @@ namespace Tests
         // A player with 10$ buys the Stadium plan (2$) and plot 1 (2$), builds it (30 s) and opens it.
         static Stadium BuildStadium(string email)
         {
-            PlotTests.PlayWith(email, 10f);
+            Play(email, 10f);
             PlotTests.BuyPlan(0);
             PlotTests.BuyPlot(1);
             PlotTests.Build(1);

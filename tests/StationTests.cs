@@ -10,20 +10,6 @@ namespace Tests
 {
     public class StationTests : GameTest
     {
-        // A player whose cloud data held this level and money, as sign-in leaves them.
-        static void PlayAt(int level, float money)
-        {
-            SignUp("station@example.com");
-            onlyONE.instance.Levelfromfirebase = level;
-            onlyONE.instance.Moneyfromfirebase = money;
-            for (int i = 0; i < 50 && !Part<Button>("PlayButton").interactable; i++)
-            {
-                Host.Wait(0.1f);
-            }
-            Click("PlayButton");
-            Host.Wait(2f);
-        }
-
         // With the traffic stopped, one car of the type drives from the spawn to its stop (put on the
         // road as Carmanager puts a saved car).
         static hareket Send(int type, int stay = 65, int tip = 2)
@@ -53,7 +39,7 @@ namespace Tests
         [Fact]
         public void AFuelCarIsServedAtAPump()
         {
-            PlayAt(1, 0f);
+            Play("station@example.com", 0f, 1);
             istasyonmenulugonder entrance = Part<istasyonmenulugonder>("FuelEntrance");
             for (int s = 0; s < 200 && !entrance.Araconde; s++)
             {
@@ -78,7 +64,7 @@ namespace Tests
         [Fact]
         public void TheFuelEntranceSendsFuelCarsToTheFirstFreePump()
         {
-            PlayAt(1, 0f);
+            Play("station@example.com", 0f, 1);
             istasyonmenulugonder entrance = Part<istasyonmenulugonder>("FuelEntrance");
             Send(2);
             Assert.False(entrance.Araconde);
@@ -118,7 +104,7 @@ namespace Tests
         [Fact]
         public void ThePumpFillsALitreASecondAndARentedStationSellsTheFuel()
         {
-            PlayAt(1, 1000f);
+            Play("station@example.com", 1000f, 1);
             Click("GasStationButton");
             Click("RentBuildingButton");
             BenzinIstasyonu station = Part<BenzinIstasyonu>("GasStation");
@@ -139,7 +125,7 @@ namespace Tests
         [Fact]
         public void TheStationMenuAddsTankCapacityAndBuysFuel()
         {
-            PlayAt(1, 12000f);
+            Play("station@example.com", 12000f, 1);
             Click("GasStationButton");
             Click("RentBuildingButton");
             Click("GasStationButton");
@@ -161,7 +147,7 @@ namespace Tests
         [Fact]
         public void TheStationMenuRules()
         {
-            PlayAt(1, 1000f);
+            Play("station@example.com", 1000f, 1);
             Click("GasStationButton");
             Click("RentBuildingButton");
             Click("GasStationButton");
@@ -195,7 +181,7 @@ namespace Tests
         [Fact]
         public void AGuestStaysInARoom()
         {
-            PlayAt(2, 0f);
+            Play("station@example.com", 0f, 2);
             hareket car = Send(2, 65, 6);
             Click("HotelReception");
             Assert.Equal("00:01:05", TextOf("StayTimeText"));
@@ -216,7 +202,7 @@ namespace Tests
         [Fact]
         public void TheReceptionSeatsGuestsInFreeRoomsFromLevelTwo()
         {
-            PlayAt(1, 0f);
+            Play("station@example.com", 0f, 1);
             hareket fuel = Send(1);
             Click("FuelEntrance");
             Click("FuelNoButton");
@@ -250,7 +236,7 @@ namespace Tests
         [Fact]
         public void TheHotelMenuShowsFreeRoomsAndBuysTheHotel()
         {
-            PlayAt(2, 12000f);
+            Play("station@example.com", 12000f, 2);
             Click("HotelButton");
             Click("RentBuildingButton");
             Serve(2);
@@ -268,7 +254,7 @@ namespace Tests
         [Fact]
         public void ABuildingIsRentedAfterTooLittleMoneyToBuyIt()
         {
-            PlayAt(2, 3000f);
+            Play("station@example.com", 3000f, 2);
             Click("HotelButton");
             Assert.Equal(("Hotel", "10000", "2000"), (TextOf("BuyBuildingNameText"), TextOf("BuyBuildingPriceText"), TextOf("RentBuildingPriceText")));
             Click("BuyBuildingButton");
@@ -283,7 +269,7 @@ namespace Tests
         [Fact]
         public void BuyingOrRentingRules()
         {
-            PlayAt(0, 5000f);
+            Play("station@example.com", 5000f, 0);
             Assert.False(Shown("PumpSlot0"));
             Click("GasStationButton");
             Click("BuyBuildingButton");

@@ -16,24 +16,6 @@ namespace Tests
         static yikamawaitslot Slot(int i) => Wash.Slotlar[i].GetComponent<yikamawaitslot>();
         static GameObject[] CarsOnRoad => Host.Objects.Where(go => go.GetComponent<hareket>() != null).ToArray();
 
-        // Signs up, gives the player the cloud's money and level, and starts the game scene.
-        static void PlayWith(string email, float money = 0f, int level = 0)
-        {
-            if (email != null)
-            {
-                SignUp(email);
-                onlyONE.instance.Moneyfromfirebase = money;
-                onlyONE.instance.Levelfromfirebase = level;
-            }
-            // The start button unlocks once the time server has answered, as a player waits for.
-            for (int i = 0; i < 40 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
-            {
-                Host.Wait(0.25f);
-            }
-            Click("PlayButton");
-            Host.Wait(2f);
-        }
-
         // Waits for a wash car to stop at the entrance and returns it.
         static GameObject CarAtEntrance()
         {
@@ -57,7 +39,7 @@ namespace Tests
         [Fact]
         public void WashCarsStopAtTheEntranceAndLeaveByTheExit()
         {
-            PlayWith("road@example.com");
+            Play("road@example.com");
             GameObject first = CarAtEntrance();
             Assert.Same(first, GameObject.Find("WashEntrance").GetComponent<yikamaonuwaitslot>().Araba);
             Assert.True(first.GetComponent<hareket>().Sabit);
@@ -77,7 +59,7 @@ namespace Tests
         [Fact]
         public void TheLevelOpensCarTypesUpToTheHotelGuestAndTheRoadHolds21()
         {
-            PlayWith("level@example.com", 0f, 5);
+            Play("level@example.com", 0f, 5);
             for (int i = 0; i < 25; i++)
             {
                 Manager.Aracyolla();
@@ -91,7 +73,7 @@ namespace Tests
         [Fact]
         public void AWashCarIsWashedOnThePlatformAndPaysItsTip()
         {
-            PlayWith("wash@example.com");
+            Play("wash@example.com");
             GameObject car = CarAtEntrance();
             Click("WashEntrance");
             Assert.NotNull(GameObject.Find("WashMenu"));
@@ -121,7 +103,7 @@ namespace Tests
         [Fact]
         public void AnOwnedWashPaysAndFillsTheWaitingSlotsThenTheNextCarMovesUp()
         {
-            PlayWith("owned@example.com", 2000f);
+            Play("owned@example.com", 2000f);
             Click("CarWashButton");
             Click("BuyBuildingButton");
             Assert.True(Wash.Owned);
@@ -169,7 +151,7 @@ namespace Tests
         [Fact]
         public void ARentedWashPays7AndCountsItsCars()
         {
-            PlayWith("rented@example.com", 2000f);
+            Play("rented@example.com", 2000f);
             Click("CarWashButton");
             Click("RentBuildingButton");
             SendToWash();
@@ -183,7 +165,7 @@ namespace Tests
         [Fact]
         public void NoOrTheTimeoutSendsTheCarAwayAndTheQueueMovesUp()
         {
-            PlayWith("queue@example.com");
+            Play("queue@example.com");
             yikamaonuwaitslot middle = GameObject.Find("WashQueueMiddle").GetComponent<yikamaonuwaitslot>();
             for (int i = 0; i < 60 && !middle.Arabavar; i++)
             {
@@ -211,7 +193,7 @@ namespace Tests
         [Fact]
         public void TheBoughtCarWashMenuShowsEarnedAndProfit()
         {
-            PlayWith("menu@example.com", 2000f);
+            Play("menu@example.com", 2000f);
             Click("CarWashButton");
             Click("BuyBuildingButton");
             for (int i = 0; i < 2; i++)
@@ -226,7 +208,7 @@ namespace Tests
             Type("Email", "menu@example.com");
             Type("Password", "secret1");
             Click("SignInButton");
-            PlayWith(null);
+            ClickPlay();
             Click("CarWashButton");
             Assert.Equal("2", TextOf("CarsWashedText"));
             Assert.Equal("14", TextOf("WashPriceText"));

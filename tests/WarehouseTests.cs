@@ -20,8 +20,7 @@ namespace Tests
             SignUp("depot@example.com");
             onlyONE.instance.Moneyfromfirebase = money;
             onlyONE.instance.Diamondfromfirebase = diamonds;
-            Click("PlayButton");
-            Host.Wait(2f);
+            ClickPlay();
         }
 
         static void Clicks(string name, int times)
