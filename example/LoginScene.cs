@@ -13,6 +13,7 @@ namespace Example
 
         public static void Create()
         {
+            Add<StartUpManager>("StartUpManager");
             LocalizationManager localization = Add<LocalizationManager>("LocalizationManager");
             onlyONE only = Add<onlyONE>("onlyONE");
             GameObject soundObject = Obj("Soundmanager");
@@ -73,8 +74,6 @@ namespace Example
             menus.loadingscreen = loading;
             menus.myslider = Sld("LoadingSlider", loading.transform);
             menus.progtext = Txt("ProgressText", loading.transform);
-
-            Add<StartUpManager>("StartUpManager");
         }
     }
 }

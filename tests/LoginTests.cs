@@ -103,6 +103,8 @@ namespace Tests
             Start();
             Assert.Equal("Spielen", TextOf("PlayLabel"));
             Assert.Equal("Verbunden", TextOf("InternetText"));
+            SignUp("de@example.com");
+            Assert.Equal("Neues Spiel", TextOf("LoggedText"));
 
             LocalizedText unknown = GameObject.Find("PlayLabel").GetComponent<LocalizedText>();
             unknown.key = "no-such-key";
