@@ -46,7 +46,7 @@ public class Bina : MonoBehaviour
         else
         {
             MyScoremanager.MoneyAddUpdate(-Binadegeri);
-            mymenumanager.Menukapat(mymenumanager.BuyBinamenu);
+            mymenumanager.Buybinamenukapa();
             Owned = true;
             Rented = false;
             BinaButton.onClick.RemoveListener(BuyBinaMenuunuac);
@@ -73,7 +73,7 @@ public class Bina : MonoBehaviour
         else
         {
             MyScoremanager.MoneyAddUpdate(-Binakiradegeri);
-            mymenumanager.Menukapat(mymenumanager.BuyBinamenu);
+            mymenumanager.Buybinamenukapa();
             BinaButton.onClick.RemoveListener(BuyBinaMenuunuac);
             // The building's setup runs before Rented is set here.
             if (Binaname == "Gas Station")

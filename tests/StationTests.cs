@@ -277,12 +277,16 @@ namespace Tests
             Click("GasStationButton");
             Assert.True(Shown("GasStationMenu(Clone)") && !Shown("BuyBuildingMenu"));
 
-            Click("HotelButton");
-            Click("BuyBuildingCloseButton");
             Scoremanager.Money = 20000f;
             Click("CarWashButton");
             Click("RentBuildingButton");
-            Assert.True(Part<Bina>("CarWash").Rented && !Part<Bina>("Hotel").Rented && Scoremanager.Money == 19800f);
+            Assert.True(Part<Bina>("CarWash").Rented && Part<Bina>("GasStation").Owned && !Part<Bina>("GasStation").Rented && Scoremanager.Money == 19800f);
+            Click("HotelButton");
+            Click("BuyBuildingCloseButton");
+            Assert.True(!Part<Bina>("Hotel").Rented && !Shown("BuyBuildingMenu"));
+            Click("HotelButton");
+            Click("RentBuildingButton");
+            Assert.True(Part<Bina>("Hotel").Rented && Scoremanager.Money == 17800f);
 
             Menumanager menus = Object.FindObjectOfType<Menumanager>();
             GameObject hotel = GameObject.Find("Hotel");
