@@ -1,7 +1,11 @@
 // Stand-in for the Firebase SDK: app set-up, e-mail accounts (Auth) and the realtime database,
-// all held in memory for the process; nothing goes over the network.
+// kept as the service keeps them on its server: in one file, firebase.json, in the player's data
+// folder; nothing goes over the network.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 
 namespace Firebase
@@ -37,14 +41,85 @@ namespace Firebase
             return Task.FromResult(DependencyStatus.Available);
         }
 
-        // Clears the accounts, the signed-in user, the StateChanged subscribers, the database and
-        // the recorded URLs, so a test host can start each test afresh.
+        private static readonly object fileGate = new object();
+        private static bool loaded;
+
+        private static string FilePath
+        {
+            get { return Path.Combine(UnityEngine.Application.persistentDataPath, "firebase.json"); }
+        }
+
+        // Forgets the accounts, the signed-in user, the StateChanged subscribers, the database and
+        // the recorded URLs, as a new process would; the next call reads the data folder's file.
         public static void Reset()
         {
             DefaultInstance.Options.DatabaseUrl = null;
             DefaultInstance.EditorDatabaseUrl = null;
-            Auth.FirebaseAuth.DefaultInstance.Clear();
-            Database.FirebaseDatabase.DefaultInstance.Clear();
+            lock (fileGate)
+            {
+                Auth.FirebaseAuth.DefaultInstance.Clear();
+                Database.FirebaseDatabase.DefaultInstance.Clear();
+                loaded = false;
+            }
+        }
+
+        // Reads the file at the first call after a reset.
+        internal static void Load()
+        {
+            lock (fileGate)
+            {
+                if (loaded)
+                {
+                    return;
+                }
+                loaded = true;
+                if (!File.Exists(FilePath))
+                {
+                    return;
+                }
+                using (JsonDocument file = JsonDocument.Parse(File.ReadAllText(FilePath)))
+                {
+                    foreach (JsonProperty account in file.RootElement.GetProperty("accounts").EnumerateObject())
+                    {
+                        Auth.FirebaseAuth.DefaultInstance.Add(account.Name, account.Value.GetProperty("password").GetString(), account.Value.GetProperty("userId").GetString());
+                    }
+                    Database.FirebaseDatabase.DefaultInstance.Set(new string[0], Read(file.RootElement.GetProperty("database")));
+                }
+            }
+        }
+
+        // Writes the accounts and the whole database after a change.
+        internal static void Save()
+        {
+            lock (fileGate)
+            {
+                var file = new Dictionary<string, object>
+                {
+                    ["accounts"] = Auth.FirebaseAuth.DefaultInstance.Accounts(),
+                    ["database"] = Database.FirebaseDatabase.DefaultInstance.Get(new string[0]),
+                };
+                Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
+                File.WriteAllText(FilePath, JsonSerializer.Serialize(file));
+            }
+        }
+
+        // Numbers come back as the service returns them: whole ones as long, others as double.
+        private static object Read(JsonElement value)
+        {
+            switch (value.ValueKind)
+            {
+                case JsonValueKind.Object:
+                    return value.EnumerateObject().ToDictionary(p => p.Name, p => Read(p.Value));
+                case JsonValueKind.Number:
+                    return value.TryGetInt64(out long whole) ? whole : (object)value.GetDouble();
+                case JsonValueKind.String:
+                    return value.GetString();
+                case JsonValueKind.True:
+                case JsonValueKind.False:
+                    return value.GetBoolean();
+                default:
+                    return null;
+            }
         }
 
         // A new start of the app: the accounts and the database stay, nobody is signed in.
@@ -95,6 +170,7 @@ namespace Firebase.Auth
         }
 
         private readonly object gate = new object();
+        private const string MissingEmail = "An email address must be provided.";
         private readonly Dictionary<string, Account> accounts =
             new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
         private FirebaseUser currentUser;
@@ -119,8 +195,13 @@ namespace Firebase.Auth
             email = email ?? "";
             password = password ?? "";
             FirebaseUser user;
+            FirebaseApp.Load();
             lock (gate)
             {
+                if (email.Length == 0)
+                {
+                    return Fail(MissingEmail);
+                }
                 if (accounts.ContainsKey(email))
                 {
                     return Fail("The email address is already in use by another account.");
@@ -129,9 +210,9 @@ namespace Firebase.Auth
                 {
                     return Fail("The given password is invalid. Password should be at least 6 characters.");
                 }
-                user = new FirebaseUser(Guid.NewGuid().ToString("N"), email);
-                accounts[email] = new Account { Password = password, User = user };
+                user = Add(email, password, Guid.NewGuid().ToString("N"));
             }
+            FirebaseApp.Save();
             SignIn(user);
             return Task.FromResult(user);
         }
@@ -141,8 +222,13 @@ namespace Firebase.Auth
             email = email ?? "";
             password = password ?? "";
             Account account;
+            FirebaseApp.Load();
             lock (gate)
             {
+                if (email.Length == 0)
+                {
+                    return Fail(MissingEmail);
+                }
                 if (!accounts.TryGetValue(email, out account))
                 {
                     return Fail("There is no user record corresponding to this identifier. The user may have been deleted.");
@@ -154,6 +240,24 @@ namespace Firebase.Auth
             }
             SignIn(account.User);
             return Task.FromResult(account.User);
+        }
+
+        internal FirebaseUser Add(string email, string password, string userId)
+        {
+            lock (gate)
+            {
+                var user = new FirebaseUser(userId, email);
+                accounts[email] = new Account { Password = password, User = user };
+                return user;
+            }
+        }
+
+        internal Dictionary<string, object> Accounts()
+        {
+            lock (gate)
+            {
+                return accounts.ToDictionary(a => a.Key, a => (object)new Dictionary<string, string> { ["password"] = a.Value.Password, ["userId"] = a.Value.User.UserId });
+            }
         }
 
         internal void Clear()
@@ -314,12 +418,15 @@ namespace Firebase.Database
 
         public Task SetValueAsync(object value)
         {
+            FirebaseApp.Load();
             database.Set(path, value);
+            FirebaseApp.Save();
             return Task.CompletedTask;
         }
 
         public Task<DataSnapshot> GetValueAsync()
         {
+            FirebaseApp.Load();
             return Task.FromResult(new DataSnapshot(database.Get(path)));
         }
     }

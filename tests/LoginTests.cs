@@ -3,8 +3,8 @@
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Example;
 using Firebase.Auth;
-using Firebase.Database;
 using StandIns;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -45,29 +45,30 @@ namespace Tests
         [Fact]
         public void SignInLoadsTheCloudDataOrStartsANewPlayer()
         {
-            SignUp("cloud@example.com");
-            Assert.Equal("New game", TextOf("LoggedText"));
-            Assert.True(StartInteractable());
-            DatabaseReference user = FirebaseDatabase.DefaultInstance.RootReference.Child("users").Child(FirebaseAuth.DefaultInstance.CurrentUser.UserId);
-            user.Child("Money").SetValueAsync(125.5f);
-            user.Child("diamonds").SetValueAsync(7);
-            user.Child("level").SetValueAsync(2);
+            Play("cloud@example.com", 125.5f, 2);
+            GameScene.Sm.DiamondsEkle(7);
+            Host.Quit();
 
+            // A new process: only the data folder's files are left.
+            Host.Reset();
             Start();
             Type("Email", "cloud@example.com");
             Type("Password", "wrong-password");
             Click("SignInButton");
             Host.Wait(0.5f);
             Assert.Contains("password is invalid", TextOf("InfoText"));
-
+            Type("Email", "");
             Type("Password", "secret1");
             Click("SignInButton");
             Host.Wait(0.5f);
+            Assert.Equal("An email address must be provided.", TextOf("InfoText"));
+
+            Type("Email", "cloud@example.com");
+            Click("SignInButton");
+            Host.Wait(0.5f);
             Assert.Equal("Data received", TextOf("LoggedText"));
-            Assert.Equal(125.5f, onlyONE.instance.Moneyfromfirebase);
-            Assert.Equal(7, onlyONE.instance.Diamondfromfirebase);
-            Assert.Equal(2, onlyONE.instance.Levelfromfirebase);
-            Assert.True(StartInteractable());
+            ClickPlay();
+            Assert.Equal(("125.50$", "7", "2"), (TextOf("MoneyText"), TextOf("DiamondsText"), TextOf("LevelText")));
         }
 
         [Fact]
