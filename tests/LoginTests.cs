@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SignInLoadsTheCloudDataOrStartsANewPlayer()
+        public void SignInAfterANewStartLoadsTheCloudData()
         {
             Play("cloud@example.com", 125.5f, 2);
             GameScene.Sm.DiamondsEkle(7);
