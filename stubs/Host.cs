@@ -185,6 +185,9 @@ namespace StandIns
         // the game's own static fields; with services, the Firebase and store stand-ins too.
         public static void Reset(bool services = true)
         {
+            // The continuations that the game leaves to the thread pool find a thread at once, as
+            // on a device, rather than wait for the pool to grow on a machine with few cores.
+            ThreadPool.SetMinThreads(16, 16);
             if (initialStatics == null) initialStatics = GameStatics().ToDictionary(f => f, f => f.GetValue(null));
             foreach (GameObject go in World.objects.ToArray())
             {
