@@ -49,7 +49,6 @@ namespace Example
                     Snapshot before = new Snapshot();
                     string answer = Run(line.Trim());
                     if (answer != null) Console.WriteLine(answer);
-                    System.Threading.Thread.Sleep(30);
                     Report(new Snapshot(), before);
                 }
                 if (!Host.QuitRequested) Host.Quit();

@@ -300,8 +300,8 @@ public class Gamemanager : MonoBehaviour
             gamedata.Hotelonutime = 30;
         }
 
-        // With no cars on the road, the car arrays keep whatever they held before, so cars from an
-        // earlier save can be written again.
+        // With no cars on the road, the list of car types is emptied, so Load spawns no cars from
+        // an earlier save.
         if (Mycarmanager.Yoldakiaraclar.Count > 0)
         {
             gamedata.Aractype = new int[Mycarmanager.Yoldakiaraclar.Count];
@@ -336,6 +336,10 @@ public class Gamemanager : MonoBehaviour
                 gamedata.Araccol[i] = Mycarmanager.Yoldakiaraclar[i].GetComponent<hareket>().carcolor;
                 gamedata.Aracsabit[i] = Mycarmanager.Yoldakiaraclar[i].GetComponent<hareket>().Sabit;
             }
+        }
+        else
+        {
+            gamedata.Aractype = new int[0];
         }
 
         // Building data is gathered last, just before serialising, so the JSON holds the latest

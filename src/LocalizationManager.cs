@@ -68,6 +68,7 @@ public class LocalizationManager : MonoBehaviour
         while (!reader.isDone) { }
 
         datatoJson = reader.text;
+        reader.Dispose();
         LocalizationData loadedData = JsonUtility.FromJson<LocalizationData>(datatoJson);
 
         for (int i = 0; i < loadedData.items.Length; i++)

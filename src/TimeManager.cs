@@ -87,9 +87,9 @@ public class TimeManager : MonoBehaviour
     {
 
         string[] _currentDateParts = _currentDate.Split('-');
-        // Joins the three date parts into one integer for comparing days. The result only keeps
-        // calendar order if the first part is the largest unit.
-        int _DateTime = int.Parse(_currentDateParts[0] + _currentDateParts[1] + _currentDateParts[2]);
+        // Joins the three date parts (MM-dd-yyyy) into one integer for comparing days, year first so
+        // that it keeps calendar order across a new year.
+        int _DateTime = int.Parse(_currentDateParts[2] + _currentDateParts[0] + _currentDateParts[1]);
 
         return _DateTime;
 
@@ -177,7 +177,8 @@ public class TimeManager : MonoBehaviour
     public void OnApplicationQuit()
     {
         // Stores the exit moment as seconds within the day together with the date, which is what
-        // Oyundisigecenzaman compares against.
+        // Oyundisigecenzaman compares against; without a server time there is nothing to store.
+        if (_currentTime == null) return;
         PlayerPrefs.SetInt("oyundancikiszamani", Suankizaman());
         PlayerPrefs.SetInt("cikisgunu", getCurrentDateNow());
     }

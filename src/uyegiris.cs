@@ -1,5 +1,6 @@
 using Firebase;
 using Firebase.Auth;
+using Firebase.Extensions;
 using System;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -56,7 +57,7 @@ public class uyegiris : MonoBehaviour
 
         // Firebase must be checked and initialized before auth is used; Signin and SignUp fail
         // with a null auth if called before this finishes.
-        FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => {
+        FirebaseApp.CheckAndFixDependenciesAsync().ContinueWithOnMainThread(task => {
             var dependencyStatus = task.Result;
             if (dependencyStatus == Firebase.DependencyStatus.Available)
             {
@@ -133,9 +134,8 @@ public class uyegiris : MonoBehaviour
 
     public void LoadtoUnity()
     {
-        // The continuation may run off the main thread, and it sets UI text and interactable from
-        // there.
-        FirebaseDatabase.DefaultInstance.RootReference.Child("users").Child(user.UserId).GetValueAsync().ContinueWith(task =>
+        // The continuation runs on the main thread, since it sets UI text and interactable.
+        FirebaseDatabase.DefaultInstance.RootReference.Child("users").Child(user.UserId).GetValueAsync().ContinueWithOnMainThread(task =>
         {
             if (task.IsFaulted)
             {
@@ -153,11 +153,11 @@ public class uyegiris : MonoBehaviour
                 if (snapshot != null && snapshot.ChildrenCount > 0) 
                 {
 
-                        // Assumes all three children exist once any does; a missing one makes
-                        // Value null and the parse throws.
-                        string gelenMONEYdata = snapshot.Child("Money").Value.ToString();
-                        string gelendiamonddata = snapshot.Child("diamonds").Value.ToString();
-                        string gelenleveldata = snapshot.Child("level").Value.ToString();
+                        // A child that was never written, e.g. when the app closed between the
+                        // three writes, reads as 0, a new player's value.
+                        string gelenMONEYdata = (snapshot.Child("Money").Value ?? 0).ToString();
+                        string gelendiamonddata = (snapshot.Child("diamonds").Value ?? 0).ToString();
+                        string gelenleveldata = (snapshot.Child("level").Value ?? 0).ToString();
 
 
                         // Money is kept as float while diamonds and level are ints, matching the
@@ -200,7 +200,7 @@ public class uyegiris : MonoBehaviour
         
         // On success nothing else happens here; the AuthStateChanged handler shows the signed-in
         // state and loads the data.
-        auth.SignInWithEmailAndPasswordAsync(email.text, password.text).ContinueWith(task =>
+        auth.SignInWithEmailAndPasswordAsync(email.text, password.text).ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled)
             {
@@ -247,7 +247,7 @@ public class uyegiris : MonoBehaviour
         BILGItext.gameObject.SetActive(true);
         BILGItext.text = "INITIALIZING PLEASE WAIT";
 
-        auth.CreateUserWithEmailAndPasswordAsync(email.text, password.text).ContinueWith(task => {
+        auth.CreateUserWithEmailAndPasswordAsync(email.text, password.text).ContinueWithOnMainThread(task => {
             if (task.IsCanceled)
             {
                 BILGItext.text = "CreateUserWithEmailAndPasswordAsync was canceled.";

@@ -143,6 +143,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            World.MainThreadOnly("SetActive");
             if (active == value) return;
             bool was = activeInHierarchy;
             active = value;

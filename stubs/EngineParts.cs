@@ -151,7 +151,7 @@ namespace UnityEngine
     }
 
     // A file path is read at once; an http:// address is a real GET.
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private volatile bool done;
@@ -159,6 +159,11 @@ namespace UnityEngine
 
         public string text { get; private set; }
         public string error { get; private set; }
+
+        // Nothing is held beyond the text, so there is nothing to release.
+        public void Dispose()
+        {
+        }
 
         // The player's frames run faster than the clock, so a download is awaited when asked.
         public bool isDone

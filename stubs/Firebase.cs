@@ -465,3 +465,29 @@ namespace Firebase.Database
         }
     }
 }
+
+namespace Firebase.Extensions
+{
+    public static class TaskExtension
+    {
+        // The continuation runs on the main thread at the next frame, as the SDK's dispatcher runs
+        // it; an exception it throws faults the returned task.
+        public static Task ContinueWithOnMainThread<T>(this Task<T> task, Action<Task<T>> continuation)
+        {
+            var done = new TaskCompletionSource<bool>();
+            task.ContinueWith(t => UnityEngine.World.posted.Enqueue(() =>
+            {
+                try
+                {
+                    continuation(t);
+                    done.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    done.SetException(e);
+                }
+            }), TaskContinuationOptions.ExecuteSynchronously);
+            return done.Task;
+        }
+    }
+}

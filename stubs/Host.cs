@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -64,16 +63,13 @@ namespace StandIns
             World.Step(seconds);
         }
 
-        // Runs frames for the given seconds; the Firebase continuations get a moment off the main
-        // thread first, as they would between frames.
+        // Runs frames for the given seconds.
         public static void Wait(float seconds)
         {
-            Thread.Sleep(30);
             for (float t = 0f; t < seconds - 1e-4f && !QuitRequested; t += FrameTime)
             {
                 World.Step(FrameTime);
             }
-            Thread.Sleep(30);
         }
 
         public static string Click(string name)
@@ -94,6 +90,8 @@ namespace StandIns
                 Debug.LogException(e);
             }
             World.ProcessDestroys();
+            // The work that the click posted to the main thread, as the frames after it would run it.
+            World.RunPosted();
             return null;
         }
 
@@ -185,9 +183,6 @@ namespace StandIns
         // the game's own static fields; with services, the Firebase and store stand-ins too.
         public static void Reset(bool services = true)
         {
-            // The continuations that the game leaves to the thread pool find a thread at once, as
-            // on a device, rather than wait for the pool to grow on a machine with few cores.
-            ThreadPool.SetMinThreads(16, 16);
             if (initialStatics == null) initialStatics = GameStatics().ToDictionary(f => f, f => f.GetValue(null));
             foreach (GameObject go in World.objects.ToArray())
             {

@@ -89,7 +89,17 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        private string m_Text = "";
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                World.MainThreadOnly("set_text");
+                m_Text = value;
+            }
+        }
     }
 
     public class Image : Graphic
@@ -99,7 +109,17 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        public bool interactable = true;
+        private bool m_Interactable = true;
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set
+            {
+                World.MainThreadOnly("set_interactable");
+                m_Interactable = value;
+            }
+        }
     }
 
     public class Button : Selectable

@@ -68,14 +68,8 @@ namespace Tests
             Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         }
 
-        // Clicks play once the cloud's answer (off the main thread, slow on a busy machine) and the
-        // server time have unlocked it.
         protected static void ClickPlay(float loading = 2f)
         {
-            for (int i = 0; i < 100 && !GameObject.Find("PlayButton").GetComponent<Button>().interactable; i++)
-            {
-                Host.Wait(0.1f);
-            }
             Click("PlayButton");
             Host.Wait(loading);
         }

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using Example;
 using Firebase.Auth;
+using Firebase.Database;
 using StandIns;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -27,6 +28,17 @@ namespace Tests
             Assert.Equal("new@example.com", FirebaseAuth.DefaultInstance.CurrentUser.Email);
             Assert.Null(GameObject.Find("SignInPanel"));
             Assert.Equal("New game", TextOf("LoggedText"));
+
+            // The app closed after the first of its three writes: the others read as 0.
+            FirebaseDatabase.DefaultInstance.RootReference.Child("users").Child(FirebaseAuth.DefaultInstance.CurrentUser.UserId).Child("diamonds").SetValueAsync(4);
+            Start();
+            Type("Email", "new@example.com");
+            Type("Password", "secret1");
+            Click("SignInButton");
+            Host.Wait(0.5f);
+            Assert.Equal("Data received", TextOf("LoggedText"));
+            ClickPlay();
+            Assert.Equal(("0.00$", "4", "0"), (TextOf("MoneyText"), TextOf("DiamondsText"), TextOf("LevelText")));
         }
 
         [Fact]
@@ -76,7 +88,7 @@ namespace Tests
         {
             Assert.Equal("Connected", TextOf("InternetText"));
             Assert.True(StartInteractable());
-            Assert.Equal(int.Parse(System.DateTime.Now.ToString("MMddyyyy")), TimeManager.sharedInstance.getCurrentDateNow());
+            Assert.Equal(int.Parse(System.DateTime.Now.ToString("yyyyMMdd")), TimeManager.sharedInstance.getCurrentDateNow());
 
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();

@@ -150,6 +150,17 @@ namespace Tests
                 hareket guest = room.SlottakiArac.GetComponent<hareket>();
                 Assert.Equal((2, 900, 6, true), (guest.Aractype, guest.Kalacagisure, guest.Bahsis, guest.Sabit));
                 Assert.Equal(new Vector3(500f, -550f), guest.transform.localPosition);
+
+                // Every car leaves the road before the next save, so the guest doesn't come back.
+                foreach (GameObject car in GameScene.Gm.Mycarmanager.Yoldakiaraclar.ToArray())
+                {
+                    GameScene.Gm.Mycarmanager.Yoldakiaraclar.Remove(car);
+                    UnityEngine.Object.Destroy(car);
+                }
+                Host.Quit();
+                StartAfter(1);
+                SignInAndPlay("trip@example.com");
+                Assert.DoesNotContain(GameScene.Gm.Mycarmanager.Yoldakiaraclar, car => car.transform.localPosition.Equals(new Vector3(500f, -550f)));
                 NoExceptions();
             }
             finally
@@ -220,7 +231,7 @@ namespace Tests
                 GameScene.Sm.EnergybarUpdate(80);
                 Assert.Equal(40, Scoremanager.Energy);
                 Host.Quit();
-                Assert.Equal(6102025, PlayerPrefs.GetInt("cikisgunu"));
+                Assert.Equal(20250610, PlayerPrefs.GetInt("cikisgunu"));
 
                 StartAfter(600);
                 SignInAndPlay("away@example.com");
