@@ -101,8 +101,9 @@ public class Arazi : MonoBehaviour
             {
                 item.gameObject.SetActive(true);
                 item.Arazi = this.gameObject;
-                // A listener is added every time the menu opens, and none are removed, so the
-                // buttons can collect listeners for several plots.
+                // The listener of an earlier opening, from this plot or another, is removed first,
+                // so a click builds only on the plot that opened the menu.
+                item.BtnAdd.onClick.RemoveAllListeners();
                 item.BtnAdd.onClick.AddListener(() => { Insaatbaslasin(item.gameObject); });
             }
         }

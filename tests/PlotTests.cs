@@ -120,7 +120,11 @@ namespace Tests
             BuyPlot(1);
             BuyPlot(2);
             BuyPlan(1);
+            // Plot 1's build menu, opened and closed, leaves no listener that builds on plot 1.
+            Click("Plot1Button");
+            Click("Plot1Button");
             Build(2);
+            Assert.True(Active("Plot1Button"));
             Host.Wait(20f);
             BuyPlot(3);
             BuyPlan(5);
