@@ -70,8 +70,8 @@ public class fixablebuilding : MonoBehaviour
 
         Owned = true;
 
-        // After a repair the level is set to 7, but sprite 1 is shown.
-        BinaLevel = 7;
+        // A repair brings the building to level 1, shown by sprite 1.
+        BinaLevel = 1;
         BinaResmiata(1);
         // Removing the listener stops a second click from repairing again.
         Menuicindefixbtn.onClick.RemoveListener(RepairmenuFixClicked);

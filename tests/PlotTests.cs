@@ -216,7 +216,7 @@ namespace Tests
             Assert.Equal(new[] { 7, 2, 3, 4, 5 }, new[] { Scoremanager.iron, Scoremanager.glass, Scoremanager.wood, Scoremanager.concrete, Scoremanager.bricks });
             fixablebuilding depo = On<fixablebuilding>("Deepo");
             Assert.True(depo.Owned);
-            Assert.Equal(7, depo.BinaLevel);
+            Assert.Equal(1, depo.BinaLevel);
             Assert.Equal("Deepo", Sprite("Deepo"));
             Assert.True(On<Button>("DeepoButton").interactable);
             Assert.False(On<fixablebuilding>("Home").Owned);
