@@ -92,7 +92,10 @@ public class EklenenBina : MonoBehaviour
         Binabuttonu.interactable = true;
         Binabuttonu.GetComponent<Image>().enabled = true;
         // Binaname also names the component type that is added, so it must match a class name.
-        gameObject.AddComponent(Type.GetType(Binaname)) ;
+        if (Binaname != null)
+        {
+            gameObject.AddComponent(Type.GetType(Binaname)) ;
+        }
         Zamangosterge.SetActive(false);
         Binabuybutton.SetActive(false);
     }
