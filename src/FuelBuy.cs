@@ -19,8 +19,9 @@ public class FuelBuy : MonoBehaviour
 	{
 		try
 		{ 
-			// Parsed once here only to reject non-numeric text; a FormatException logs and returns
-			// before any money or tank check runs.
+			// Parsed once here only to reject text that is not a number or too large for an int; a
+			// FormatException or OverflowException logs and returns before any money or tank check
+			// runs.
 			int.Parse(FuelTextenter.text);
 		}
 		catch (System.FormatException e)
@@ -28,7 +29,17 @@ public class FuelBuy : MonoBehaviour
 			Debug.Log(e);
 			return;
 		}
+		catch (System.OverflowException e)
+		{
+			Debug.Log(e);
+			return;
+		}
 		Fueltobuy = int.Parse(FuelTextenter.text);
+		// A negative amount is refused too: it would pass both checks below and drain the tank.
+		if (Fueltobuy < 0)
+		{
+			return;
+		}
 
 		// Money is checked before tank room, so when both are short only the not-enough-money
 		// message shows.

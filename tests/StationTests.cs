@@ -173,6 +173,9 @@ namespace Tests
             Scoremanager.Money = 10000f;
             Click("FuelBuyOkButton");
             Assert.True(Said("notenoughgasbuy") && station.Tankcurrent == 2000);
+            Type("FuelAmountInput", "-1000");
+            Click("FuelBuyOkButton");
+            Assert.Equal(2000, station.Tankcurrent);
             Type("FuelAmountInput", "3000");
             Click("FuelBuyOkButton");
             Assert.Equal((5000, 10000f), (station.Tankcurrent, Scoremanager.Money));
