@@ -31,8 +31,6 @@ public class Hotel : MonoBehaviour
         if (GetComponent<Bina>().Owned)
         {
             Owned = true;
-            // A building that is both owned and rented adds the listener twice, so the menu opens
-            // twice per click.
             HotelSettings();
 
         }
@@ -61,10 +59,11 @@ public class Hotel : MonoBehaviour
         //Here we check how many empty rooms we have.
 
         aracsayisi = 0;
-        // Free rooms are all slots minus the occupied ones, e.g. 6 slots with 2 cars gives 4.
+        // Free rooms are all slots minus the occupied ones and the inactive (not built) ones, e.g.
+        // 6 slots with 2 cars gives 4.
         for (int a = 0; a < GetComponent<istasyonslots>().Slots.Length; a++)
         {
-            if (GetComponent<istasyonslots>().Slots[a].GetComponent<HotelSlot>().Aracvar)
+            if (GetComponent<istasyonslots>().Slots[a].GetComponent<HotelSlot>().Aracvar || !GetComponent<istasyonslots>().Slots[a].activeInHierarchy)
             {
                 aracsayisi += 1;
             }
@@ -80,7 +79,9 @@ public class Hotel : MonoBehaviour
     public void HotelSettings()
     {
 
-        // Each call adds another listener, so Createmenu runs once for every call made.
+        // Here and in kirlandi and satinalindi the listener is removed before it is added, so a
+        // hotel that is both owned and rented, or rented and then bought, opens one menu per click.
+        BinaBtn.onClick.RemoveListener(Createmenu);
         BinaBtn.onClick.AddListener(Createmenu);
         Debug.Log("addlistener oldu");
 
@@ -89,12 +90,14 @@ public class Hotel : MonoBehaviour
 
     public void kirlandi()
     {
+        BinaBtn.onClick.RemoveListener(Createmenu);
         BinaBtn.onClick.AddListener(Createmenu);
         Rented = true;
     }
 
     public void satinalindi()
     {
+        BinaBtn.onClick.RemoveListener(Createmenu);
         BinaBtn.onClick.AddListener(Createmenu);
         Owned = true;
     }

@@ -252,6 +252,7 @@ namespace Tests
             Click("HotelMenuCloseButton");
             Click("HotelButton");
             Assert.False(Shown("HotelMenuProtector"));
+            Assert.Single(Host.Objects, o => o.name == "HotelInfoMenu(Clone)");
         }
 
         [Fact]
