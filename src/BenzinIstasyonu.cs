@@ -171,7 +171,12 @@ public class BenzinIstasyonu : MonoBehaviour
     
     public void Benzinistasyonmenusuac()
     {
-        // A new menu is made each call; gecicimenu points only to the latest one.
+        // A new menu is made each call; one already open is closed first, so gecicimenu is always
+        // the one on screen.
+        if (gecicimenu != null)
+        {
+            Benzinistasyonmenusukapa();
+        }
         gecicimenu=Instantiate(GasstationMenu, menukonumu);
         gecicimenu.GetComponent<GasstationMenu>().Menusetup(Tankcapacity.ToString(), Tankcurrent.ToString(), dailyincome.ToString(), Aktifslotsayisi, 100 * Tankcurrent / Tankcapacity,Rented,this.gameObject.GetComponent<Bina>().Binadegeri);
         gecicimenu.GetComponent<GasstationMenu>().Addcapacitybutton.onClick.AddListener(()=> Tankcapasitesiarttir());

@@ -40,8 +40,13 @@ public class Carwash : MonoBehaviour
 
     public void Carwashmenusuac()
     {
-        // The menu is spawned under menukonumu and filled with the same values whether the
-        // building is owned or rented.
+        // A menu already open is closed first, so gecicimenu is always the one on screen. The menu
+        // is spawned under menukonumu and filled with the same values whether the building is
+        // owned or rented.
+        if (gecicimenu != null)
+        {
+            Menukapa();
+        }
         gecicimenu = Instantiate(CarwashMenu, menukonumu);
         if(gameObject.GetComponent<Bina>().Owned )
         {

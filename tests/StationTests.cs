@@ -138,6 +138,8 @@ namespace Tests
             Click("FuelBuyOkButton");
             Host.Wait(0.2f);
             Assert.True(Said("buyfuelsuc") && TextOf("TankCurrentText") == "3500");
+            // Clicked again while open, the menu is shown once and closes.
+            Click("GasStationButton");
             Click("GasMenuCloseButton");
             Host.Wait(0.2f);
             Assert.False(Shown("GasStationMenu(Clone)"));

@@ -215,6 +215,7 @@ namespace Tests
             Assert.Equal("28", TextOf("WashEarnedText"));
             Assert.Equal("20", TextOf("WashDailyCostText"));
             Assert.Equal("8", TextOf("WashDailyProfitText"));
+            Click("CarWashButton");
             Click("CarwashMenuCloseButton");
             Host.Wait(0.2f);
             Assert.Null(GameObject.Find("CarwashMenu(Clone)"));
