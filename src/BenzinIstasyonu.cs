@@ -127,7 +127,7 @@ public class BenzinIstasyonu : MonoBehaviour
     }
     /// <summary>
     /// On the first call of a new day, income is reset to minus the daily cost and the day is
-    /// saved; income then builds only while today matches the saved day.
+    /// saved; that call's income and each later one on the same day are then added.
     /// </summary>
     public void Dailyincomehesaplayici(float gelir)
     {
@@ -135,9 +135,9 @@ public class BenzinIstasyonu : MonoBehaviour
         int today=TimeManager.sharedInstance.getCurrentDateNow();
         if(today>a)
         {
-            // The gelir of this first call is not added.
             dailyincome = -dailycost;
             PlayerPrefs.SetInt("Satinalindigizaman", today);
+            a = today;
         }
         if(today==a)
         {

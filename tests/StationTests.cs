@@ -115,11 +115,11 @@ namespace Tests
             Host.Wait(6f);
             Assert.True(Shown("PumpAttention0") && !Shown("PumpSlider0"));
             Click("PumpSlot0");
-            Assert.Equal((34.5f, 1990, -50f), (Scoremanager.Money, station.Tankcurrent, station.dailyincome));
+            Assert.Equal((34.5f, 1990, -17.5f), (Scoremanager.Money, station.Tankcurrent, station.dailyincome));
             Serve(1);
             Host.Wait(11f);
             Click("PumpSlot0");
-            Assert.Equal((1980, -17.5f, 69f), (station.Tankcurrent, station.dailyincome, Scoremanager.gasstationdailyincome));
+            Assert.Equal((1980, 15f, 69f), (station.Tankcurrent, station.dailyincome, Scoremanager.gasstationdailyincome));
         }
 
         [Fact]
