@@ -20,7 +20,7 @@ public class Stadium : MonoBehaviour
     public float Reklamtimer;
     public bool Reklamok;
     public int Adtekrariyapilan;
-    public int Contracttime;
+    public static int Contracttime;
     public static string Contractcompany;
     public static int Contracttekrari;
     public string gecicifirmaadi;
@@ -38,7 +38,7 @@ public class Stadium : MonoBehaviour
     public static bool contractvar;
     public static bool contractdevam;
     public bool varsecilmedi = false;
-    public int Contractparasi;
+    public static int Contractparasi;
     int Biletparasi;
     public static int kontracttimeleft;
     public float Contracttimer;
@@ -190,7 +190,11 @@ public class Stadium : MonoBehaviour
         Activitesayisi = 0;   
         Seyircigelen = 0;
         kontracttimeleft = 0;
-        ekrandakiStadyummenu.GetComponent<StadiumMenu>().Getalldatafrombuilding();
+        // No menu may be open: none yet at Start, or the player has closed it.
+        if (ekrandakiStadyummenu != null)
+        {
+            ekrandakiStadyummenu.GetComponent<StadiumMenu>().Getalldatafrombuilding();
+        }
     }
     public void Contractolusturulduamasecilmedi(string firma,int para,int zaman,int tekrar,int Seyircisay)
     {
@@ -227,7 +231,10 @@ public class Stadium : MonoBehaviour
         Reklambasladidevam = false;
         Adresmi = null;
         Adismi = "No AD";
-        ReklamButonuAktifet();
-        ekrandakiStadyummenu.GetComponent<StadiumMenu>().Getalldatafrombuilding();
+        if (ekrandakiStadyummenu != null)
+        {
+            ReklamButonuAktifet();
+            ekrandakiStadyummenu.GetComponent<StadiumMenu>().Getalldatafrombuilding();
+        }
     }
 }
