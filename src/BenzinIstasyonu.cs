@@ -127,7 +127,7 @@ public class BenzinIstasyonu : MonoBehaviour
     }
     /// <summary>
     /// On the first call of a new day, income is reset to minus the daily cost and the day is
-    /// saved; income then builds only while today matches the saved day.
+    /// saved; that call's income and each later one on the same day are then added.
     /// </summary>
     public void Dailyincomehesaplayici(float gelir)
     {
@@ -135,9 +135,9 @@ public class BenzinIstasyonu : MonoBehaviour
         int today=TimeManager.sharedInstance.getCurrentDateNow();
         if(today>a)
         {
-            // The gelir of this first call is not added.
             dailyincome = -dailycost;
             PlayerPrefs.SetInt("Satinalindigizaman", today);
+            a = today;
         }
         if(today==a)
         {
@@ -171,7 +171,12 @@ public class BenzinIstasyonu : MonoBehaviour
     
     public void Benzinistasyonmenusuac()
     {
-        // A new menu is made each call; gecicimenu points only to the latest one.
+        // A new menu is made each call; one already open is closed first, so gecicimenu is always
+        // the one on screen.
+        if (gecicimenu != null)
+        {
+            Benzinistasyonmenusukapa();
+        }
         gecicimenu=Instantiate(GasstationMenu, menukonumu);
         gecicimenu.GetComponent<GasstationMenu>().Menusetup(Tankcapacity.ToString(), Tankcurrent.ToString(), dailyincome.ToString(), Aktifslotsayisi, 100 * Tankcurrent / Tankcapacity,Rented,this.gameObject.GetComponent<Bina>().Binadegeri);
         gecicimenu.GetComponent<GasstationMenu>().Addcapacitybutton.onClick.AddListener(()=> Tankcapasitesiarttir());

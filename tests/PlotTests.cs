@@ -120,7 +120,11 @@ namespace Tests
             BuyPlot(1);
             BuyPlot(2);
             BuyPlan(1);
+            // Plot 1's build menu, opened and closed, leaves no listener that builds on plot 1.
+            Click("Plot1Button");
+            Click("Plot1Button");
             Build(2);
+            Assert.True(Active("Plot1Button"));
             Host.Wait(20f);
             BuyPlot(3);
             BuyPlan(5);
@@ -212,7 +216,7 @@ namespace Tests
             Assert.Equal(new[] { 7, 2, 3, 4, 5 }, new[] { Scoremanager.iron, Scoremanager.glass, Scoremanager.wood, Scoremanager.concrete, Scoremanager.bricks });
             fixablebuilding depo = On<fixablebuilding>("Deepo");
             Assert.True(depo.Owned);
-            Assert.Equal(7, depo.BinaLevel);
+            Assert.Equal(1, depo.BinaLevel);
             Assert.Equal("Deepo", Sprite("Deepo"));
             Assert.True(On<Button>("DeepoButton").interactable);
             Assert.False(On<fixablebuilding>("Home").Owned);

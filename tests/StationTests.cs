@@ -115,11 +115,11 @@ namespace Tests
             Host.Wait(6f);
             Assert.True(Shown("PumpAttention0") && !Shown("PumpSlider0"));
             Click("PumpSlot0");
-            Assert.Equal((34.5f, 1990, -50f), (Scoremanager.Money, station.Tankcurrent, station.dailyincome));
+            Assert.Equal((34.5f, 1990, -17.5f), (Scoremanager.Money, station.Tankcurrent, station.dailyincome));
             Serve(1);
             Host.Wait(11f);
             Click("PumpSlot0");
-            Assert.Equal((1980, -17.5f, 69f), (station.Tankcurrent, station.dailyincome, Scoremanager.gasstationdailyincome));
+            Assert.Equal((1980, 15f, 69f), (station.Tankcurrent, station.dailyincome, Scoremanager.gasstationdailyincome));
         }
 
         [Fact]
@@ -138,6 +138,8 @@ namespace Tests
             Click("FuelBuyOkButton");
             Host.Wait(0.2f);
             Assert.True(Said("buyfuelsuc") && TextOf("TankCurrentText") == "3500");
+            // Clicked again while open, the menu is shown once and closes.
+            Click("GasStationButton");
             Click("GasMenuCloseButton");
             Host.Wait(0.2f);
             Assert.False(Shown("GasStationMenu(Clone)"));
@@ -173,6 +175,9 @@ namespace Tests
             Scoremanager.Money = 10000f;
             Click("FuelBuyOkButton");
             Assert.True(Said("notenoughgasbuy") && station.Tankcurrent == 2000);
+            Type("FuelAmountInput", "-1000");
+            Click("FuelBuyOkButton");
+            Assert.Equal(2000, station.Tankcurrent);
             Type("FuelAmountInput", "3000");
             Click("FuelBuyOkButton");
             Assert.Equal((5000, 10000f), (station.Tankcurrent, Scoremanager.Money));
@@ -249,6 +254,7 @@ namespace Tests
             Click("HotelMenuCloseButton");
             Click("HotelButton");
             Assert.False(Shown("HotelMenuProtector"));
+            Assert.Single(Host.Objects, o => o.name == "HotelInfoMenu(Clone)");
         }
 
         [Fact]
