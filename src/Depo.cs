@@ -154,9 +154,12 @@ public class Depo : MonoBehaviour
         gecicimenu.GetComponent<DepoMenu>().PlusBtn.interactable = true;
         gecicimenu.GetComponent<DepoMenu>().SellBtn.interactable = true;
         gecicimenu.GetComponent<DepoMenu>().Matresmi.sprite = resim;
-        // The selected count caps the plus button, and matfiyati is the unit price.
+        // The selected count caps the plus button, matfiyati is the unit price, and the quantity
+        // starts again from 0 for the newly selected material.
         secilimatsayisi = matsayisi;
         satisparasi = matfiyati;
+        satissayisi = 0;
+        gecicimenu.GetComponent<DepoMenu>().Adet.text = string.Empty + satissayisi;
         gecicimenu.GetComponent<DepoMenu>().Kananilacakpara.text = string.Empty + satissayisi * satisparasi + "$";
         secilimatID = ID;
         secilimatslot = kendisi;

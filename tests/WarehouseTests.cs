@@ -84,7 +84,11 @@ namespace Tests
             Assert.False(Interactable("WarehouseUpgradeButton"));
 
             // Slots by creation order: bricks, iron, concrete, glass, wood; each sale pays its price.
+            // Two iron chosen, then the bricks (one held): the amount starts again at 0.
+            Click("CanvasMenus/WarehouseMenu(Clone)/WarehouseSlots/MaterialSlot(Clone)[1]");
+            Clicks("WarehousePlusButton", 2);
             SellFirst(1);
+            Assert.Equal(0, Scoremanager.bricks);
             Assert.Equal(200.1f, Scoremanager.Money, 3);
             Assert.True(Interactable("WarehouseUpgradeButton"));
             Click("WarehouseUpgradeButton");
