@@ -67,9 +67,8 @@ public class Malzemetotalcost : MonoBehaviour
 
     public void Buymalzeme()
     {
-        // The space check uses the previous order's amounts in Malzeme, because the new amounts
-        // are copied in only after payment; the sum also has to stay strictly below Maxmat.
-        if(Mydepo.Maxmat>(Mydepo.CurrentMat+ Malzeme[0]+ Malzeme[1]+ Malzeme[2]+ Malzeme[3]+ Malzeme[4]))
+        // The space check adds the amounts being ordered to the stock; the sum may fill Maxmat.
+        if(Mydepo.Maxmat>=(Mydepo.CurrentMat+ scriptler[0].miktarsayi+ scriptler[1].miktarsayi+ scriptler[2].miktarsayi+ scriptler[3].miktarsayi+ scriptler[4].miktarsayi))
         {
             // A total of zero places no order and shows no warning.
             if (Scoremanager.Money >= Totalcost && Totalcost>0)
