@@ -93,10 +93,8 @@ public class Inventory : MonoBehaviour
 
 
         costprefabs.Add(Spawnedcost);
-        // The row is read from the list by the slot index rather than from the row just spawned,
-        // so buildings have to be added in Car Wash, Gas Station, Hotel order for each name to
-        // land on its own row.
-        Buildingname = costprefabs[slotsayisi].GetComponentsInChildren<Text>();
+        // The texts are those of the row just spawned; the slot index only places the income text.
+        Buildingname = Spawnedcost.GetComponentsInChildren<Text>();
 
         // The cost prefab is expected to contain at least three Text children: name, cost and
         // income, in that order.
@@ -107,7 +105,7 @@ public class Inventory : MonoBehaviour
 
         buildingincometext[slotsayisi] = Buildingname[2];
         UpdateDailytotalvoid();
-        LocalizationManager.instance.UpdateOnlyOneText(keykey);
+        Buildingname[0].text = LocalizationManager.instance.UpdateOnlyOneText(keykey);
     }
 
     public void BuildingIncome()

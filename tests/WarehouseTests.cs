@@ -242,6 +242,10 @@ namespace Tests
             Object.FindObjectOfType<Inventory>().Buildingsandcosts("Car Wash", 20, "carwash");
             Assert.Equal(("-6", Color.red), (profit.text, profit.color));
             Assert.Equal("-20", TextOf("InventoryDailyCostText"));
+            // The hotel, added second, fills its own row.
+            Inventory office = Object.FindObjectOfType<Inventory>();
+            office.Buildingsandcosts("Hotel", 5, "hotel");
+            Assert.Equal(new[] { "Hotel", "-5$" }, office.costprefabs[1].GetComponentsInChildren<Text>().Take(2).Select(t => t.text));
             NoExceptions();
         }
 
