@@ -137,6 +137,7 @@ public class WheelMenu : MonoBehaviour
         {
             mydailyrew.rewardClicked();
             freespin.interactable = false;
+            freeready = false;
             StartCoroutine("Spinwheel");
         }
     }

@@ -81,6 +81,12 @@ namespace Tests
             Host.Wait(0.1f);
             Assert.True(Interactable("FreeSpinButton"));
             Assert.Equal("readyto spin", TextOf("WheelTimeText"));
+
+            // Used, it is not offered again after the prize.
+            Click("FreeSpinButton");
+            WaitForStop();
+            Click("GetRewardButton");
+            Assert.False(Interactable("FreeSpinButton"));
         }
 
         [Fact]
