@@ -346,6 +346,8 @@ public class Scoremanager : MonoBehaviour
 
             // A level-up refills energy to the new maximum.
             Energy = energymax;
+            Energyslider.maxValue = energymax;
+            Energyslider.value = Energy;
 
 
             Playerexperienceslider.maxValue = limitofLevel;

@@ -87,6 +87,8 @@ namespace Tests
             Assert.Equal("1", TextOf("LevelText"));
             Assert.Equal("Gas station unlocked", TextOf("UnlockedText"));
             Assert.Equal("120 / 120", TextOf("EnergyText"));
+            Slider energy = GameObject.Find("EnergySlider").GetComponent<Slider>();
+            Assert.Equal((120f, 120f), (energy.maxValue, energy.value));
             Assert.True(GameScene.GasStation.GetComponent<istasyonslots>().Slots[0].activeSelf);
             Host.Wait(2.1f);
             Assert.Null(GameObject.Find("LevelPopup(Clone)"));
