@@ -97,9 +97,6 @@ public class tutarialmanager : MonoBehaviour
             yikamaonu.onClick.RemoveListener(Tutorialmenukapat);
             movecartoyes.onClick.RemoveListener(Tutorialnext);
             ok.SetActive(false);
-            // This listener is added again at step 7 and removed only once at step 8, so from step
-            // 7 on a slot-2 click calls Tutorialnext twice.
-            yikamaslot2.onClick.AddListener(Tutorialnext);
         }
         if (tutono == 5)
         {

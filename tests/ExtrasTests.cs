@@ -47,14 +47,19 @@ namespace Tests
             Assert.NotEqual(map, GameObject.Find("MapContent").transform.position);
             Click(tut.movecartoyes.name);
             Assert.Equal(4, tut.tutono);
+            Click(tut.yikamaslot2.name);
+            Assert.Equal(4, tut.tutono);
             Click("TutorialNextButton");
             Click("RecycleBinButton");
             Click("RecycleCloseButton");
             Assert.Equal("Cars wait in the queue.", TextOf("TutorialText"));
 
-            // Slot 2 listens twice from step 7 on (steps 4 and 7), so it ends the tutorial.
+            // Slot 2 goes on from step 7 alone, to step 8.
             Click("TutorialNextButton");
             Click(tut.yikamaslot2.name);
+            Assert.Equal("Earn money and grow.", TextOf("TutorialText"));
+            Click(tut.yikamaslot2.name);
+            Click("TutorialNextButton");
             Assert.Equal("You are ready. Good luck!", TextOf("TutorialText"));
             Assert.True(tut.tutfinished);
             Assert.True(GameObject.Find("MapView").GetComponent<hedefsec>().hedefte);
