@@ -121,9 +121,8 @@ public class Scoremanager : MonoBehaviour
         {
             nekadar = Mydepo.Maxmat - Mydepo.CurrentMat;
         }
-        // After the cut above this test always passes while free space is zero or more, so the
-        // not-enough-space branch runs only when CurrentMat exceeds Maxmat.
-        if (Mydepo.Maxmat - Mydepo.CurrentMat >= nekadar)
+        // With no free space nothing is added and the not-enough-space message shows.
+        if (Mydepo.Maxmat - Mydepo.CurrentMat > 0)
         {
             switch (malno)
             {
