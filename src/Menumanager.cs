@@ -133,14 +133,15 @@ public class Menumanager : MonoBehaviour
     public void ExitgameMEnu()
     {
         Menukapayanacan();
-        // Each call makes a new copy of exitMenu under canvasmenus. The copy's first two buttons,
-        // in hierarchy order, are close and quit.
+        // Each call makes a new copy of exitMenu under canvasmenus, destroyed when closed. The
+        // copy's first two buttons, in hierarchy order, are close and quit.
         GameObject gecicimenu = Instantiate(exitMenu, canvasmenus.transform);
         gecicimenu.SetActive(true);
         Button[] i = gecicimenu.GetComponentsInChildren<Button>();
         i[0].onClick.AddListener(() =>
         {
             Menukapat(gecicimenu);
+            Destroy(gecicimenu);
         });
         i[1].onClick.AddListener(() =>
         {
@@ -313,6 +314,7 @@ public class Menumanager : MonoBehaviour
         Soundmanager.Playsound("MenuAc");
         Menukapayanacan();
 
+        Buywhat.text = Name;
         if (Name == "Gas Station")
         {
             Buywhat.text = LocalizationManager.instance.UpdateOnlyOneText("gasstation");
@@ -328,7 +330,6 @@ public class Menumanager : MonoBehaviour
             Buywhat.text = LocalizationManager.instance.UpdateOnlyOneText("hotel");
         }
 
-        Buywhat.text = Name;
         Binakiradegeri.text = Kiradegeri;
         Howmuch.text = Deger;
         BuyBinamenu.SetActive(true);
