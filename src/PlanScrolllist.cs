@@ -82,8 +82,9 @@ public class PlanScrolllist : MonoBehaviour
         DecriptionText.text = LocalizationManager.instance.UpdateOnlyOneText(key);
         Buybutton.SetActive(true);
         Selectedobje = Objemm;
-        // Each selection adds another listener. All of them read Selectedobje when clicked, and
-        // the satinalindi check stops a plan from being bought twice.
+        // Each selection replaces the listener. It reads Selectedobje when clicked, and the
+        // satinalindi check stops a plan from being bought twice.
+        Buybutton.GetComponent<Button>().onClick.RemoveAllListeners();
         Buybutton.GetComponent<Button>().onClick.AddListener(() =>
         {
             Buyplan(Selectedobje);
