@@ -67,8 +67,9 @@ public class Malzemetotalcost : MonoBehaviour
 
     public void Buymalzeme()
     {
-        // The space check adds the amounts being ordered to the stock; the sum may fill Maxmat.
-        if(Mydepo.Maxmat>=(Mydepo.CurrentMat+ scriptler[0].miktarsayi+ scriptler[1].miktarsayi+ scriptler[2].miktarsayi+ scriptler[3].miktarsayi+ scriptler[4].miktarsayi))
+        // The space check adds the amounts being ordered to the stock; the sum has to stay strictly
+        // below Maxmat.
+        if(Mydepo.Maxmat>(Mydepo.CurrentMat+ scriptler[0].miktarsayi+ scriptler[1].miktarsayi+ scriptler[2].miktarsayi+ scriptler[3].miktarsayi+ scriptler[4].miktarsayi))
         {
             // A total of zero places no order and shows no warning.
             if (Scoremanager.Money >= Totalcost && Totalcost>0)

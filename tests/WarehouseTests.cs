@@ -132,13 +132,13 @@ namespace Tests
             Click("GlassPlus");
             Clicks("IronPlus", 40);
             Assert.Equal("2335", TextOf("OrderTotalText"));
-            // 5 held and 43 ordered don't fit the 40 places; 35 ordered fill them.
+            // 5 held and 43 ordered don't fit the 40 places; 34 ordered do.
             Click("OrderBuyButton");
             Assert.Equal("notenoughspace", GameObject.Find("Notenough(Clone)").GetComponentInChildren<LocalizedText>().key);
             Assert.Equal(3000f, Scoremanager.Money);
-            Clicks("IronMinus", 8);
+            Clicks("IronMinus", 9);
             Click("OrderBuyButton");
-            Assert.Equal(1105f, Scoremanager.Money);
+            Assert.Equal(1160f, Scoremanager.Money);
             Assert.Equal(43200, station.Kalansure);
             Assert.True(Active("OrderWaitPanel"));
 
@@ -156,10 +156,10 @@ namespace Tests
             Assert.InRange(train.transform.position.x, -70f, -50f);
             Assert.True(Active("OrderPackage") && Active("OrderReadyText") && Active("OrderArrivedIcon"));
 
-            // Wood, glass, then iron fill the 40 places.
+            // Wood, glass, then iron: 39 of the 40 places.
             Click("ClaimOrderButton");
-            Assert.Equal(new[] { 33, 2, 3, 1, 1 }, Stock);
-            Assert.Equal("33", TextOf("InventoryIronText"));
+            Assert.Equal(new[] { 32, 2, 3, 1, 1 }, Stock);
+            Assert.Equal("32", TextOf("InventoryIronText"));
             Assert.True(train.Moving);
             Assert.False(Active("OrderPackage"));
 
@@ -195,10 +195,10 @@ namespace Tests
             Assert.Equal("notenoughspace", GameObject.Find("Notenough(Clone)").GetComponentInChildren<LocalizedText>().key);
             Host.Wait(2f);
 
-            // Room for the 4 ordered after selling 7 iron, but 2.10 money: the not-enough panel for
+            // Room for the 4 ordered after selling 8 iron, but 2.40 money: the not-enough panel for
             // a second.
             Click("WarehouseButton");
-            SellFirst(7);
+            SellFirst(8);
             Click("WarehouseCloseButton");
             Click("OrderBuyButton");
             Assert.True(Active("OrderNotEnoughMoney"));
@@ -213,7 +213,7 @@ namespace Tests
             Assert.Equal("0", TextOf("OrderTotalText"));
             Click("OrderBuyButton");
             Assert.False(Active("OrderNotEnoughMoney") || Active("Notenough(Clone)") || Active("OrderWaitPanel"));
-            Assert.Equal(2.1f, Scoremanager.Money, 3);
+            Assert.Equal(2.4f, Scoremanager.Money, 3);
             NoExceptions();
         }
 
