@@ -33,6 +33,11 @@ public class EklenenBina : MonoBehaviour
         {
             Insaatbitti();
         }
+        // A plot saved at level 4 goes on with its construction.
+        if (Binalevel == 4)
+        {
+            insaatbaslasin(insaatkalanzaman);
+        }
         if(Gerisayimbasladi == true)
         {
             Araziresmi.sprite = Construction;

@@ -34,6 +34,7 @@ public class Gamemanager : MonoBehaviour
         public bool[] Owned;
         public bool[] Rented;
         public int[] Buildinglevel;
+        public int[] Insaatkalanzaman;
         //ARACLAR
         public int[] Aractype, AracModel;
         public float[] AracPosX, AracPosY;
@@ -138,6 +139,7 @@ public class Gamemanager : MonoBehaviour
         gamedata.Owned = new bool[Binalar.Length];
         gamedata.Rented = new bool[Binalar.Length];
         gamedata.Buildinglevel = new int[Binalar.Length];
+        gamedata.Insaatkalanzaman = new int[Binalar.Length];
         // The fixed sizes cap the gas station at 8 slots and the hotel at 6; more slots than that
         // would overflow these arrays.
         gamedata.Benzincurrent = new float[8]; //slotlarin miktarini ayarla
@@ -218,6 +220,7 @@ public class Gamemanager : MonoBehaviour
                 {
                     gamedata.Buildinglevel[i] = Binalar[i].GetComponent<EklenenBina>().Binalevel; //yani bina spawn olsa
                     gamedata.Binanames[i] = Binalar[i].GetComponent<EklenenBina>().Binaname;
+                    gamedata.Insaatkalanzaman[i] = Binalar[i].GetComponent<EklenenBina>().insaatkalanzaman;
                 }
             }
 
@@ -459,6 +462,8 @@ public class Gamemanager : MonoBehaviour
                 {
                     Binalar[i].GetComponent<EklenenBina>().Binalevel = gamedata.Buildinglevel[i];
                     Binalar[i].GetComponent<EklenenBina>().Binaname = gamedata.Binanames[i];
+                    // The construction goes on for the time that was left, less the time away.
+                    Binalar[i].GetComponent<EklenenBina>().insaatkalanzaman = gamedata.Insaatkalanzaman[i] - TimeManager.sharedInstance.Oyundisigecenzaman();
                     Binalar[i].GetComponent<Arazi>().AraziyePlaneklendi = true;
                 }
                 if (gamedata.Buildinglevel[i] < 4)

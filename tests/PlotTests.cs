@@ -155,6 +155,11 @@ namespace Tests
             Assert.Equal("Carfix", third.Binaname);
             Assert.True(On<Arazi>("Plot3").AraziyePlaneklendi);
             Assert.Null(On<Carfix>("Plot3"));
+            // Its construction goes on for the time that was left.
+            Assert.Equal("Construction", Sprite("Plot3"));
+            Assert.False(Active("Plot3Button"));
+            Host.Wait(third.insaatkalanzaman + 1f);
+            Assert.NotNull(On<Carfix>("Plot3"));
             NoExceptions();
         }
 
