@@ -171,6 +171,8 @@ public class Menumanager : MonoBehaviour
         Soundmanager.Playsound("MenuAc");
         FixBtn.GetComponent<Button>().interactable = canrepair;
         Fixmenu.SetActive(true);
+        // A menu opened for another building before this one drops that building's listener.
+        FixBtn.GetComponent<Button>().onClick.RemoveAllListeners();
         FixBtn.GetComponent<Button>().onClick.AddListener(geciciobje.GetComponent<fixablebuilding>().RepairmenuFixClicked);
     }
     public void FixMenuKapa()

@@ -214,7 +214,9 @@ namespace Tests
             Assert.All(missing.Select(TextOf), t => Assert.Equal("√", t));
             Assert.False(On<Button>("FixButton").interactable);
             Click("FixCloseButton");
+            // The home's menu, left open, isn't repaired with the depot.
             Scoremanager.PlayerLevel = 1;
+            Click("HomeRepairButton");
             Click("DeepoRepairButton");
             Click("FixButton");
 
