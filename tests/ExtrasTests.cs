@@ -79,10 +79,7 @@ namespace Tests
             Click(Object.FindObjectOfType<tutarialmanager>().Homerepairbtn.name);
             Host.Quit();
             Start();
-            Type("Email", "player@example.com");
-            Type("Password", "secret1");
-            Click("SignInButton");
-            ClickPlay();
+            SignInAndPlay("player@example.com");
             Assert.Equal("Cars come to the car wash.", TextOf("TutorialText"));
             Assert.Equal(2, Object.FindObjectOfType<tutarialmanager>().tutono);
         }

@@ -68,6 +68,16 @@ namespace Tests
             Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         }
 
+        // Signs a player of an earlier run in and starts the game.
+        protected static void SignInAndPlay(string email)
+        {
+            Type("Email", email);
+            Type("Password", "secret1");
+            Click("SignInButton");
+            Host.Wait(0.5f);
+            ClickPlay();
+        }
+
         protected static void ClickPlay(float loading = 2f)
         {
             Click("PlayButton");

@@ -32,12 +32,7 @@ namespace Tests
             // The app closed after the first of its three writes: the others read as 0.
             FirebaseDatabase.DefaultInstance.RootReference.Child("users").Child(FirebaseAuth.DefaultInstance.CurrentUser.UserId).Child("diamonds").SetValueAsync(4);
             Start();
-            Type("Email", "new@example.com");
-            Type("Password", "secret1");
-            Click("SignInButton");
-            Host.Wait(0.5f);
-            Assert.Equal("Data received", TextOf("LoggedText"));
-            ClickPlay();
+            SignInAndPlay("new@example.com");
             Assert.Equal(("0.00$", "4", "0"), (TextOf("MoneyText"), TextOf("DiamondsText"), TextOf("LevelText")));
         }
 

@@ -133,10 +133,7 @@ namespace Tests
             Host.Quit();
 
             Start();
-            Type("Email", "plots@example.com");
-            Type("Password", "secret1");
-            Click("SignInButton");
-            ClickPlay();
+            SignInAndPlay("plots@example.com");
 
             // Below level 4 the plot: owned, its button opens the build menu.
             Assert.True(On<Arazi>("Plot1").Arazialindi);

@@ -25,15 +25,6 @@ namespace Tests
             return FirebaseAuth.DefaultInstance.CurrentUser.UserId;
         }
 
-        static void SignInAndPlay(string email)
-        {
-            Type("Email", email);
-            Type("Password", "secret1");
-            Click("SignInButton");
-            Host.Wait(0.5f);
-            ClickPlay();
-        }
-
         // The time server's clock stands at the given moment for the next start.
         void StartAt(DateTime now)
         {

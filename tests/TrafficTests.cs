@@ -205,10 +205,7 @@ namespace Tests
             // The bought wash's menu is set up at the next start.
             Host.Quit();
             Start();
-            Type("Email", "menu@example.com");
-            Type("Password", "secret1");
-            Click("SignInButton");
-            ClickPlay();
+            SignInAndPlay("menu@example.com");
             Click("CarWashButton");
             Assert.Equal("2", TextOf("CarsWashedText"));
             Assert.Equal("14", TextOf("WashPriceText"));
