@@ -82,8 +82,8 @@ public class BenzinSlot : MonoBehaviour
         SlottakiArac.gameObject.transform.position = SlottakiArac.gameObject.GetComponent<hareket>().duraklar[hedefno].transform.position ;
         SlottakiArac.gameObject.GetComponent<hareket>().Cikisagit();
         // Values 0 to 9 of 0 to 99, so a 10% chance to spawn Foundprefab.
-        int zincirkiriginam=UnityEngine.Random.Range(0, 100);
-        if(zincirkiriginam<10)
+        int sans=UnityEngine.Random.Range(0, 100);
+        if(sans<10)
         { Instantiate(Foundprefab, Menukonumu); }
         gameObject.GetComponent<Button>().enabled = false;
 

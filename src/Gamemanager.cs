@@ -245,7 +245,7 @@ public class Gamemanager : MonoBehaviour
         gamedata.siparisglass = Scoremanager.siparisglass;
         gamedata.siparisbricks = Scoremanager.siparisbricks;
         gamedata.siparisconcrete = Scoremanager.siparisconcrete;
-        gamedata.sipariswood = Scoremanager.sipaisrwood;
+        gamedata.sipariswood = Scoremanager.sipariswood;
         gamedata.depolevel = Depo.DepoLevel;
         gamedata.tutno = myTutmanager.tutono;
         gamedata.Tutfin = myTutmanager.tutfinished;
@@ -348,11 +348,11 @@ public class Gamemanager : MonoBehaviour
         // Building data is gathered last, just before serialising, so the JSON holds the latest
         // state.
         Bianalarıal();
-        string hash = JsonUtility.ToJson(gamedata);
+        string json = JsonUtility.ToJson(gamedata);
         Rijndael enc = new Rijndael();
         // The JSON is encrypted with a fixed key before it is written, so the file on disk is not
         // plain text.
-        byte[] messageBytes = enc.Encrypt(hash, JsonKEY);
+        byte[] messageBytes = enc.Encrypt(json, JsonKEY);
 
         if (!File.Exists(filePath))
         {
@@ -390,7 +390,7 @@ public class Gamemanager : MonoBehaviour
         Scoremanager.bricks = gamedata.bricks;
         Scoremanager.wood = gamedata.wood;
         Scoremanager.concrete = gamedata.concrete;
-        Scoremanager.sipaisrwood = gamedata.sipariswood;
+        Scoremanager.sipariswood = gamedata.sipariswood;
         Scoremanager.siparisbricks = gamedata.siparisbricks;
         Scoremanager.siparisconcrete = gamedata.siparisconcrete;
         Scoremanager.siparisglass = gamedata.siparisglass;

@@ -86,7 +86,7 @@ public class Malzemetotalcost : MonoBehaviour
                 // The indices follow the row order: iron, glass, wood, concrete, bricks.
                 Scoremanager.siparisiron = Malzeme[0];
                 Scoremanager.siparisglass = Malzeme[1];
-                Scoremanager.sipaisrwood = Malzeme[2];
+                Scoremanager.sipariswood = Malzeme[2];
                 Scoremanager.siparisconcrete = Malzeme[3];
                 Scoremanager.siparisbricks = Malzeme[4];
 

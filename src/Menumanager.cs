@@ -137,13 +137,13 @@ public class Menumanager : MonoBehaviour
         // copy's first two buttons, in hierarchy order, are close and quit.
         GameObject gecicimenu = Instantiate(exitMenu, canvasmenus.transform);
         gecicimenu.SetActive(true);
-        Button[] i = gecicimenu.GetComponentsInChildren<Button>();
-        i[0].onClick.AddListener(() =>
+        Button[] butonlar = gecicimenu.GetComponentsInChildren<Button>();
+        butonlar[0].onClick.AddListener(() =>
         {
             Menukapat(gecicimenu);
             Destroy(gecicimenu);
         });
-        i[1].onClick.AddListener(() =>
+        butonlar[1].onClick.AddListener(() =>
         {
             Quitgame();
         });

@@ -61,8 +61,8 @@ public class Menusuztasi: MonoBehaviour
         myscoremager.ExperienceUpdate(1);
 
         //yıkanan araba statüsü
-        int gecicireformeri = Random.Range(0, 100);
-        if (gecicireformeri < 10)
+        int sans = Random.Range(0, 100);
+        if (sans < 10)
         {
             Instantiate(Foundprefab, Menukonumu);
         }

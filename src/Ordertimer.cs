@@ -175,7 +175,7 @@ public class Ordertimer : MonoBehaviour
     /// </summary>
     public void claimReward()
     {
-        myscoremanager.MalzemeEkle(2, Scoremanager.sipaisrwood);
+        myscoremanager.MalzemeEkle(2, Scoremanager.sipariswood);
         myscoremanager.MalzemeEkle(4, Scoremanager.siparisbricks);
         myscoremanager.MalzemeEkle(3, Scoremanager.siparisconcrete);
         myscoremanager.MalzemeEkle(1, Scoremanager.siparisglass);

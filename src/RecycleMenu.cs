@@ -16,7 +16,7 @@ public class RecycleMenu : MonoBehaviour
     public Button CollectmoneyBtn, RecycleBtn;
     public Sprite[] coplukresimleri;
     public Image coplukresmi;
-    int i;
+    int resimno;
     public Scoremanager Myscoremanager;
     public float kalanzaman;
     public bool Starttimer = false;
@@ -124,8 +124,8 @@ public class RecycleMenu : MonoBehaviour
     {
         if (currentgarbage >= 1)
         {
-            int planningggame = UnityEngine.Random.Range(0, 100);
-            if (planningggame == 2)
+            int sans = UnityEngine.Random.Range(0, 100);
+            if (sans == 2)
             {
                 
                 Instantiate(Foundprefab, Menukonum);
@@ -176,22 +176,22 @@ public class RecycleMenu : MonoBehaviour
 
         if (currentgarbage >= 80)
         {
-            i = 0;
+            resimno = 0;
         }
         if (currentgarbage >= 50 && currentgarbage < 80)
         {
-            i = 1;
+            resimno = 1;
         }
         if (currentgarbage >= 20 && currentgarbage < 50)
         {
-            i = 2;
+            resimno = 2;
         }
         if (currentgarbage >= 0 && currentgarbage < 20)
         {
-            i = 3;
+            resimno = 3;
         }
-        coplukresmi.sprite = coplukresimleri[i];
-        GetComponent<Image>().sprite = coplukresimleri[i];
+        coplukresmi.sprite = coplukresimleri[resimno];
+        GetComponent<Image>().sprite = coplukresimleri[resimno];
     }
     public void menuac()
     {

@@ -24,7 +24,7 @@ public class Scoremanager : MonoBehaviour
     public static int Lablevel = -1;
     public static int siparisiron;
     public static int siparisglass;
-    public static int sipaisrwood;
+    public static int sipariswood;
     public static int siparisconcrete;
     public static int siparisbricks;
 

@@ -47,8 +47,8 @@ public class reklamingame : MonoBehaviour
             Askidareklamlar[i].GetComponent<ReklamSlot>().Reklamzamani.text = string.Empty + Reklamlar[i].Reklamsuresi;
             Askidareklamlar[i].GetComponent<ReklamSlot>().Reklamtekrari.text = string.Empty + Reklamlar[i].Reklamtekrarsayisi;
             Askidareklamlar[i].GetComponent<ReklamSlot>().Reklamseyircisayisi.text = string.Empty + Reklamlar[i].Reklamminseyirci;
-            int deneme = i;
-            Askidareklamlar[i].GetComponent<ReklamSlot>().Mybutton.onClick.AddListener(() => Reklamabasildi(deneme));
+            int reklamno = i;
+            Askidareklamlar[i].GetComponent<ReklamSlot>().Mybutton.onClick.AddListener(() => Reklamabasildi(reklamno));
         }
     }
 
