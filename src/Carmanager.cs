@@ -50,7 +50,7 @@ public class Carmanager : MonoBehaviour
             {
                 Aractype = 2;
             }
-            GameObject Yenimobil=Instantiate(araclar[Aractype], Duraklar[0].transform.localPosition, this.transform.rotation) as GameObject;
+            GameObject Yenimobil=Instantiate(araclar[Aractype], Duraklar[0].transform.localPosition, this.transform.rotation);
             Yoldakiaraclar.Add(Yenimobil);
             Color arabarengi = UnityEngine.Random.ColorHSV(0f, 1f, 0.3f, 1f, 0.9f, 1f);
             Yenimobil.GetComponent<hareket>().carcolor = arabarengi;
@@ -148,7 +148,7 @@ public class Carmanager : MonoBehaviour
         else        {
             arrrayno = aractype;
         }
-        GameObject Spawnedcar = Instantiate(araclar[arrrayno], vect, this.transform.rotation) as GameObject;
+        GameObject Spawnedcar = Instantiate(araclar[arrrayno], vect, this.transform.rotation);
         Spawnedcar.GetComponent<hareket>().hedefno = hedefnoo;
         Spawnedcar.GetComponent<hareket>().Aractype = aractype;
         Spawnedcar.GetComponent<hareket>().Bahsis = bahsis;

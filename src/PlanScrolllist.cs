@@ -65,7 +65,7 @@ public class PlanScrolllist : MonoBehaviour
         for (int i = 0; i < objelistesi.Count; i++)
         {
             obje obj = objelistesi[i];
-            GameObject newbutton = Instantiate(PlanButtonPrefab) as GameObject;
+            GameObject newbutton = Instantiate(PlanButtonPrefab);
             newbutton.transform.SetParent(contentpanel, false);
             ButtonListesi[i] = newbutton;
             ButtonListesi[i].GetComponent<PlanButton>().Setup(obj, this, i,obj.satinalindi,obj.Insaatsuresi);

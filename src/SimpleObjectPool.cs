@@ -45,7 +45,7 @@ public class SimpleObjectPool : MonoBehaviour
         {
 
             // Otherwise, create a new object from the prefab
-            spawnedGameObject = (GameObject)GameObject.Instantiate( prefab );
+            spawnedGameObject = GameObject.Instantiate( prefab );
 
             // Add a PooledObject component so that the object, when done
             // being used, can return itself to the pool
