@@ -167,13 +167,12 @@ public class Menumanager : MonoBehaviour
 
     public void Fixmenuac(bool canrepair, GameObject hangibina)
     {
-       var geciciobje = hangibina;
         Soundmanager.Playsound("MenuAc");
         FixBtn.GetComponent<Button>().interactable = canrepair;
         Fixmenu.SetActive(true);
         // A menu opened for another building before this one drops that building's listener.
         FixBtn.GetComponent<Button>().onClick.RemoveAllListeners();
-        FixBtn.GetComponent<Button>().onClick.AddListener(geciciobje.GetComponent<fixablebuilding>().RepairmenuFixClicked);
+        FixBtn.GetComponent<Button>().onClick.AddListener(hangibina.GetComponent<fixablebuilding>().RepairmenuFixClicked);
     }
     public void FixMenuKapa()
     {

@@ -135,8 +135,7 @@ public class RecycleMenu : MonoBehaviour
             float a = UnityEngine.Random.Range(0.02f, 0.1f);
 
             moneyearned += a;
-            string falyo = string.Empty + a.ToString("0.00")+"$";
-            FloatingTextController.CreateFloatingText(falyo, MoneyEarnedTxt.transform);
+            FloatingTextController.CreateFloatingText(string.Empty + a.ToString("0.00")+"$", MoneyEarnedTxt.transform);
 
             Updatetexts();
 

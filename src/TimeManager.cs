@@ -89,31 +89,23 @@ public class TimeManager : MonoBehaviour
         string[] _currentDateParts = _currentDate.Split('-');
         // Joins the three date parts (MM-dd-yyyy) into one integer for comparing days, year first so
         // that it keeps calendar order across a new year.
-        int _DateTime = int.Parse(_currentDateParts[2] + _currentDateParts[0] + _currentDateParts[1]);
-
-        return _DateTime;
+        return int.Parse(_currentDateParts[2] + _currentDateParts[0] + _currentDateParts[1]);
 
     }
     public int Getgun()
     {
         string[] _currentDateParts = _currentDate.Split('-');
-        int _DateTime = int.Parse(_currentDateParts[1]);
-
-        return _DateTime;
+        return int.Parse(_currentDateParts[1]);
     }
     public int Getay()
     {
         string[] _currentDateParts = _currentDate.Split('-');
-        int _DateTime = int.Parse(_currentDateParts[0]);
-
-        return _DateTime;
+        return int.Parse(_currentDateParts[0]);
     }
     public int Getyil()
     {
         string[] _currentDateParts = _currentDate.Split('-');
-        int _DateTime = int.Parse(_currentDateParts[2]);
-
-        return _DateTime;
+        return int.Parse(_currentDateParts[2]);
     }
 
 
