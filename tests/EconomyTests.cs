@@ -1,4 +1,4 @@
-// J21 recycling, J22 level and economy, J23 energy.
+// Recycling, level and economy, energy.
 using System;
 using Example;
 using StandIns;

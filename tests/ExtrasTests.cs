@@ -1,5 +1,5 @@
 // Tutorial, diamond shop, rewarded ad, messages and popups, game menus, pinch zoom, object pool and
-// sounds (J27-J29, J31-J35).
+// sounds.
 using System.Linq;
 using System.Reflection;
 using Example;

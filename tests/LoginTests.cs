@@ -1,4 +1,4 @@
-// The login scene's jobs: sign up, sign in with the cloud data, server time, languages, sound and
+// The login scene: sign up, sign in with the cloud data, server time, languages, sound and
 // menus, and play.
 using System.IO;
 using System.Net;

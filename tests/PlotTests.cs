@@ -1,4 +1,4 @@
-// Plots and construction (J16), the plan shop (J17) and repairs (J18).
+// Plots and construction, the plan shop and repairs.
 using System.Linq;
 using Example;
 using StandIns;

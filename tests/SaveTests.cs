@@ -1,4 +1,4 @@
-// J7 save and load (the save file and the cloud save) and J8 time away.
+// Save and load (the save file and the cloud save) and time away.
 using System;
 using System.IO;
 using Example;

@@ -1,4 +1,4 @@
-// The stadium (J26): built on a plot from the "Stadium" plan, it runs a contract with a team and a
+// The stadium: built on a plot from the "Stadium" plan, it runs a contract with a team and a
 // sponsor's ad.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Traffic and the car wash: cars spawn by level and drive to the wash or away (J9), a wash car is
-// served from the entrance to the platform (J10), and the owned car wash shows its menu (J11).
+// Traffic and the car wash: cars spawn by level and drive to the wash or away, a wash car is
+// served from the entrance to the platform, and the owned car wash shows its menu.
 using System.Linq;
 using StandIns;
 using UnityEngine;

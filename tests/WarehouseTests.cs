@@ -1,4 +1,4 @@
-// The warehouse (J19), material orders by train (J20), the office (J24) and found materials (J30).
+// The warehouse, material orders by train, the office and found materials.
 using System.Linq;
 using StandIns;
 using UnityEngine;

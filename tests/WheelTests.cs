@@ -1,4 +1,4 @@
-// The prize wheel (J25): the daily free spin, the diamond spin, the stop under the pointer and the
+// The prize wheel: the daily free spin, the diamond spin, the stop under the pointer and the
 // eight prizes.
 using System;
 using StandIns;
